@@ -1,0 +1,8 @@
+/*
+ * Declares a component with no members.
+ */
+using UnityEngine;
+
+public class Conversation : MonoBehaviour
+{
+}
