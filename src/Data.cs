@@ -53,6 +53,9 @@ public static class Data
     public static int CurrentActiveLocationIdx;
     public static int CurrentSpotIndex;
 
+    // The background paths, the same list the Database reads from data/backgrounds.
+    public static string[] VisualNovelBackground { get { return Database.Instance.backgrounds; } }
+
     public static string SaveGameDataPath;
     public static string AutoSavePath;
 

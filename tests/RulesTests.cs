@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class RulesTests
+{
+    [Fact]
+    public void ForwardWrapsWeekAndMonthAndChargesTheSharedSave()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("a", new System.DateTime(1990, 1, 1), 0));
+        InGameDate d = Data.CurrentSaveGameData.inGameDate;
+        d.Forward();
+        Assert.Equal(2, d.period);
+        d.Forward();
+        Assert.Equal((1, 2), (d.period, d.week));
+        Assert.Equal(Constant.initialMoney - Constant.moneyDecreasePerWeek, Data.CurrentSaveGameData.money);
+        for (int i = 0; i < 6; i++) d.Forward();
+        Assert.Equal((9, 1), (d.month, d.week));
+        Assert.Equal(Constant.initialMoney - 3 * Constant.moneyDecreasePerWeek + Constant.moneyPerMonth, Data.CurrentSaveGameData.money);
+    }
+
+    [Fact]
+    public void AffectionRaisesTheEventFlagAtTheFriendCap()
+    {
+        Heroine h = new SaveGameData(null).heroines[0];
+        h.AddAffection(950);
+        Assert.False(h.isAffectionEventTrigger);
+        h.AddAffection(100);
+        Assert.True(h.isAffectionEventTrigger);
+        h.AddAffection(100);
+        Assert.Equal(1050, h.affection);
+    }
+
+    [Theory]
+    [InlineData(50, 50, 0)]
+    [InlineData(51, 100, 1)]
+    [InlineData(99, 250, 2)]
+    [InlineData(100, 500, 3)]
+    public void EndDateScoreBands(int score, int affection, int result)
+    {
+        Dictionary<int, int> r = new EndDate { dateAffection = score }.CalculateEndDate();
+        Assert.Equal(affection, r[EndDate.AffectionToAddKey]);
+        Assert.Equal(result, r[EndDate.EndDateResultKey]);
+    }
+}
