@@ -42,3 +42,17 @@ public class RulesTests
         Assert.Equal(result, r[EndDate.EndDateResultKey]);
     }
 }
+
+public class DataFilesTests
+{
+    [Fact]
+    public void PrologAndCalendarContentLoadFromTheShippedFiles()
+    {
+        TalkData[] prolog = Database.Instance.GetTalkDatasForProlog();
+        Assert.Equal(5, prolog.Length);
+        Assert.Contains(prolog, t => t.word.Contains(Constant.CharsName[4]) && !t.word.Contains("c_n"));
+        Assert.True(Database.Instance.eventIds.Count >= 24 * 16);
+        Assert.Equal(3, Database.Instance.heroineLocationIdxs[0].Count);
+        Assert.NotEmpty(Database.Instance.GetTalkDatasForMonolog(6));
+    }
+}
