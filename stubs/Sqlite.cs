@@ -36,6 +36,8 @@ public class SqliteDatabase
     {
         SqliteConnection c = new SqliteConnection("Data Source=" + _path);
         c.Open();
+        // The plug-in's SQLite takes double-quoted string literals, as the game's SQL writes them.
+        SQLitePCL.raw.sqlite3_db_config(c.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 1, out int _);
         return c;
     }
 

@@ -21,7 +21,7 @@ namespace UnityEngine
         /// project component from shared(type) when given, else a new one. Arrays and lists get as
         /// many elements as they were made to hold.
         /// </summary>
-        public static void Fill(Component c, Func<Type, string, Component> shared)
+        public static void Fill(Component c, Func<Component, Type, string, Component> shared)
         {
             foreach (FieldInfo f in InspectorFields(c.GetType()))
             {
@@ -48,19 +48,19 @@ namespace UnityEngine
 
         static bool IsObject(Type t) => typeof(Object).IsAssignableFrom(t);
 
-        static object Make(Component owner, Type t, string field, Func<Type, string, Component> shared)
+        static object Make(Component owner, Type t, string field, Func<Component, Type, string, Component> shared)
         {
             if (OwnNames.Contains(field) && typeof(Component).IsAssignableFrom(t))
-                return owner.GetComponent<Component>() is var _ && owner.gameObject.GetComponent(t) is Component own ? own : owner.gameObject.AddComponent(t);
+                return owner.gameObject.GetComponent(t) ?? owner.gameObject.AddComponent(t);
             if (t == typeof(Sprite) || t == typeof(AudioClip)) return null;
-            if (shared != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.Namespace?.StartsWith("UnityEngine") == true)
+            if (shared != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("UnityEngine"))
             {
-                Component s = shared(t, owner.GetType().Name + "." + field);
+                Component s = shared(owner, t, owner.GetType().Name + "." + field);
                 if (s != null) return s;
             }
             if (shared != null && (t == typeof(GameObject) || t == typeof(CanvasGroup) || t == typeof(RectTransform) || t == typeof(Transform)))
             {
-                Component s = shared(t, owner.GetType().Name + "." + field);
+                Component s = shared(owner, t, owner.GetType().Name + "." + field);
                 if (s != null) return t == typeof(GameObject) ? s.gameObject : s.gameObject.GetComponent(t) ?? s.gameObject.AddComponent(t);
             }
             GameObject go = new GameObject(field);

@@ -1,0 +1,160 @@
+// The host example: builds each scene's objects from a short table, runs frames (Start, Update,
+// coroutines, tweens) and takes a player's typed commands: click, type, key escape, wait, show, quit.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Host
+{
+    const float FrameTime = 0.05f;
+
+    /// <summary>Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object.</summary>
+    static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
+    {
+        ["0"] = "UI.MainMenu AudioManager Config MainMenu.loadPnl=LoadPanel MainMenu.galleryPnl=Gallery Option.credit=CreditTitle",
+        ["1"] = "Map HUD Map.menuPanel=MenuPanel MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
+        ["2"] = "SpotContainer", ["3"] = "SpotContainer", ["4"] = "SpotContainer",
+        ["5"] = "Room HUD Room.menuPanel=MenuPanel Room.statusPanel=PlayerStatHUD MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
+        ["6"] = "DateSpot TalkBox",
+        ["7"] = "ShopPanel HUD CalendarPanel ProfilePanel PlayerStatBigHUD",
+        ["8"] = "Cellphone Cellphone.callPanel=CallPanel Cellphone.smsView=SmsPanel Cellphone.gamePanel=GamePanel CallInProgress.askForDateCanvGrp=AskForDate",
+        ["9"] = "DatingAppoinment DatingAppoinment.talkBoxCanvsGrp=TalkBox",
+        ["10"] = "Credit",
+        ["11"] = "SameGame",
+        ["12"] = "BlackJack",
+        ["timemachine"] = "TimeMachine",
+        ["talkeditor"] = "TalkEditor",
+        ["leveleditor"] = "LevelEditor",
+    };
+
+    /// <summary>Parts shown with the object that holds them; every other panel starts hidden until a script opens it.</summary>
+    static readonly string[] Parts = { "Typer", "ProgressBar", "AnalogProgressBar", "PrizeBox", "PageMarker", "SnapScroll", "SpriteContainer" };
+
+    static readonly Dictionary<Type, Component> _shared = new Dictionary<Type, Component>();
+    static Dictionary<string, string> _links;
+
+    public static void Main(string[] args)
+    {
+        UnityEngine.Debug.quiet = Environment.GetEnvironmentVariable("LOVESTORY_LOG") == null;
+        Engine.sceneRequested += i => BuildScene(i.ToString());
+        BuildScene(args.Length > 0 ? args[0] : "0");
+        Run(2);
+        Show();
+        string line;
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line);
+            string[] p = line.Trim().Split(' ', 3);
+            try
+            {
+                switch (p[0])
+                {
+                    case "click": Click(p[1]); break;
+                    case "type": Type(p[1], p.Length > 2 ? p[2] : ""); break;
+                    case "key": Input.pressed.Add(KeyCode.Escape); Run(FrameTime); Input.pressed.Clear(); break;
+                    case "wait": Run(float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture)); continue;
+                    case "show": Show(); continue;
+                    case "quit": Application.Quit(); continue;
+                    default: Console.WriteLine("commands: click NAME, type NAME TEXT, key escape, wait SECONDS, show, quit"); continue;
+                }
+            }
+            catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
+            Run(2);
+        }
+        if (Application.quitRequested) Console.WriteLine("quit");
+    }
+
+    static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds && !Application.quitRequested; t += FrameTime) Engine.Frame(FrameTime);
+    }
+
+    static void BuildScene(string name)
+    {
+        Console.WriteLine("== scene " + name);
+        _shared.Clear();
+        string[] parts = Scenes[name].Split(' ');
+        _links = parts.Where(s => s.Contains('=')).ToDictionary(s => s.Split('=')[0], s => s.Split('=')[1]);
+        var roots = parts.Where(s => !s.Contains('=')).Select(TypeOf).ToList();
+        // The persistent singletons are kept across loads, as their Awake says.
+        roots.RemoveAll(t => (t == typeof(AudioManager) && AudioManager.instance) || (t == typeof(Config) && UnityEngine.Object.FindObjectOfType<Config>()));
+        List<Component> made = roots.Select(t => _shared[t] = Create(t)).ToList();
+        foreach (Component c in made) Prefabs.Fill(c, Shared);
+        if (made.FirstOrDefault() is SpotContainer spots)
+        {
+            spots.LocationId = int.Parse(name) - 2;
+            for (int i = 0; i < Data.Locations[spots.LocationId].locations.Length; i++)
+                spots.buttons.Add(Make<Button>(spots.gameObject, Data.Locations[spots.LocationId].locations[i].name));
+        }
+        foreach (Component c in made) c.gameObject.SetActive(true);
+    }
+
+    static T Make<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        return go.AddComponent<T>();
+    }
+
+    static System.Type TypeOf(string name) => typeof(DateSpot).Assembly.GetType(name) ?? typeof(GoogleAnalyticsV3).Assembly.GetType(name);
+
+    /// <summary>One object per project component type in the scene, built inactive and filled as the editor would.</summary>
+    /// <summary>A panel first met in a field is placed under the object that holds that field.</summary>
+    static Component Shared(Component owner, System.Type t, string field)
+    {
+        if (_links.TryGetValue(field, out string linked)) t = TypeOf(linked);
+        else if (!typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
+        if (_shared.TryGetValue(t, out Component c) && c) return c;
+        c = _shared[t] = Create(t);
+        c.transform.SetParent(owner.transform, false);
+        c.gameObject.SetActive(Parts.Contains(t.Name));
+        Prefabs.Fill(c, Shared);
+        return c;
+    }
+
+    static Component Create(System.Type t)
+    {
+        GameObject go = new GameObject(t.Name);
+        go.SetActive(false);
+        Component c = go.AddComponent(t);
+        go.AddComponent<CanvasGroup>();
+        return c;
+    }
+
+    static GameObject Find(string name) =>
+        Engine.AllObjects().Where(g => g.activeInHierarchy && g.name == name).LastOrDefault()
+        ?? throw new Exception("nothing active named " + name);
+
+    static void Click(string name)
+    {
+        GameObject go = Find(name);
+        if (go.GetComponent<Toggle>() is Toggle t) { if (t.interactable) t.isOn = !t.isOn; return; }
+        Button b = go.GetComponent<Button>() ?? throw new Exception(name + " is not a button");
+        if (b.interactable && b.enabled) b.onClick.Invoke(); else Console.WriteLine(name + " is disabled");
+    }
+
+    static void Type(string name, string text)
+    {
+        GameObject go = Find(name);
+        if (go.GetComponent<Slider>() is Slider s) { s.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture); return; }
+        InputField f = go.GetComponent<InputField>() ?? throw new Exception(name + " takes no typing");
+        f.text = text;
+        f.onEndEdit.Invoke(text);
+    }
+
+    /// <summary>Prints the active objects that show something: texts, buttons, inputs, toggles, sliders.</summary>
+    static void Show()
+    {
+        foreach (GameObject g in Engine.AllObjects().Where(g => g.activeInHierarchy))
+        {
+            string path = g.transform.parent == null ? g.name : g.transform.parent.gameObject.name + "/" + g.name;
+            if (g.GetComponent<Text>() is Text t && t.text.Length > 0) Console.WriteLine($"  {path}: {t.text.Replace("\n", " | ")}");
+            if (g.GetComponent<Button>() is Button b) Console.WriteLine($"  [{g.name}]" + (b.interactable ? "" : " (disabled)"));
+            if (g.GetComponent<InputField>() is InputField f) Console.WriteLine($"  <{g.name}> \"{f.text}\"");
+            if (g.GetComponent<Toggle>() is Toggle o) Console.WriteLine($"  ({g.name}) {(o.isOn ? "on" : "off")}");
+            if (g.GetComponent<Slider>() is Slider s) Console.WriteLine($"  {{{g.name}}} {s.value}");
+        }
+    }
+}
