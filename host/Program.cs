@@ -38,9 +38,7 @@ public static class Host
     public static void Main(string[] args)
     {
         UnityEngine.Debug.quiet = Environment.GetEnvironmentVariable("LOVESTORY_LOG") == null;
-        Engine.sceneRequested += i => BuildScene(i.ToString());
-        BuildScene(args.Length > 0 ? args[0] : "0");
-        Run(2);
+        Start(args.Length > 0 ? args[0] : "0");
         Show();
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
@@ -66,12 +64,23 @@ public static class Host
         if (Application.quitRequested) Console.WriteLine("quit");
     }
 
-    static void Run(float seconds)
+    /// <summary>Loads the first scene and runs its first frames.</summary>
+    public static void Start(string scene)
+    {
+        Engine.sceneRequested -= OnSceneRequested;
+        Engine.sceneRequested += OnSceneRequested;
+        BuildScene(scene);
+        Run(2);
+    }
+
+    static void OnSceneRequested(int index) => BuildScene(index.ToString());
+
+    public static void Run(float seconds)
     {
         for (float t = 0; t < seconds && !Application.quitRequested; t += FrameTime) Engine.Frame(FrameTime);
     }
 
-    static void BuildScene(string name)
+    public static void BuildScene(string name)
     {
         Console.WriteLine("== scene " + name);
         _shared.Clear();
@@ -123,11 +132,11 @@ public static class Host
         return c;
     }
 
-    static GameObject Find(string name) =>
+    public static GameObject Find(string name) =>
         Engine.AllObjects().Where(g => g.activeInHierarchy && g.name == name).LastOrDefault()
         ?? throw new Exception("nothing active named " + name);
 
-    static void Click(string name)
+    public static void Click(string name)
     {
         GameObject go = Find(name);
         if (go.GetComponent<Toggle>() is Toggle t) { if (t.interactable) t.isOn = !t.isOn; return; }
@@ -135,7 +144,7 @@ public static class Host
         if (b.interactable && b.enabled) b.onClick.Invoke(); else Console.WriteLine(name + " is disabled");
     }
 
-    static void Type(string name, string text)
+    public static void Type(string name, string text)
     {
         GameObject go = Find(name);
         if (go.GetComponent<Slider>() is Slider s) { s.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture); return; }

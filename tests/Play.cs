@@ -1,0 +1,27 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Plays the game through the host as a player would, each test in a fresh save folder.</summary>
+public static class Play
+{
+    public static void Start(string scene)
+    {
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("lovestory").FullName;
+        Engine.LoadScene(-1);
+        Host.Start(scene);
+    }
+
+    public static void Do(params string[] clicks)
+    {
+        foreach (string c in clicks)
+        {
+            if (c.Contains('=')) Host.Type(c.Split('=')[0], c.Split('=')[1]); else Host.Click(c);
+            Host.Run(2);
+        }
+    }
+
+    public static string Text(string name) => Host.Find(name).GetComponent<Text>().text;
+}
