@@ -13,7 +13,7 @@ public static class Host
     /// <summary>Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object.</summary>
     static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
     {
-        ["0"] = "UI.MainMenu AudioManager Config MainMenu.loadPnl=LoadPanel MainMenu.galleryPnl=Gallery Option.credit=CreditTitle",
+        ["0"] = "UI.MainMenu MainMenu.loadPnl=LoadPanel MainMenu.galleryPnl=Gallery Option.credit=CreditTitle",
         ["1"] = "Map HUD Map.menuPanel=MenuPanel MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
         ["2"] = "SpotContainer", ["3"] = "SpotContainer", ["4"] = "SpotContainer",
         ["5"] = "Room HUD Room.menuPanel=MenuPanel Room.statusPanel=PlayerStatHUD MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
@@ -84,7 +84,8 @@ public static class Host
     {
         Console.WriteLine("== scene " + name);
         _shared.Clear();
-        string[] parts = Scenes[name].Split(' ');
+        // The persistent audio and config objects come with whichever scene starts the game.
+        string[] parts = (Scenes[name] + " AudioManager Config").Split(' ').Distinct().ToArray();
         _links = parts.Where(s => s.Contains('=')).ToDictionary(s => s.Split('=')[0], s => s.Split('=')[1]);
         var roots = parts.Where(s => !s.Contains('=')).Select(TypeOf).ToList();
         // The persistent singletons are kept across loads, as their Awake says.

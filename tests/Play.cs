@@ -19,7 +19,7 @@ public static class Play
         foreach (string c in clicks)
         {
             if (c.Contains('=')) Host.Type(c.Split('=')[0], c.Split('=')[1]); else Host.Click(c);
-            Host.Run(2);
+            Host.Run(5);
         }
     }
 

@@ -253,13 +253,13 @@ namespace UnityEngine
             co.owner.coroutines.Remove(co);
         }
 
-        /// <summary>Destroys the scene's objects except the persistent ones and asks the host for the next scene.</summary>
+        /// <summary>Destroys the scene's objects except the persistent ones and asks the host for the next scene (none for -1).</summary>
         public static void LoadScene(int index)
         {
             foreach (GameObject g in roots.ToList())
                 if (g.transform.parent == null && !persistent.Contains(g)) g.DestroyTree();
             SceneManagement.SceneManager.current = index;
-            sceneRequested?.Invoke(index);
+            if (index > -1) sceneRequested?.Invoke(index);
         }
     }
 
