@@ -10,7 +10,10 @@ public static class Host
 {
     const float FrameTime = 0.05f;
 
-    /// <summary>Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object.</summary>
+    /// <summary>
+    /// Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object,
+    /// and "Type.group<a,b" puts the objects of fields a and b under the group, hidden until a script opens it.
+    /// </summary>
     static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
     {
         ["0"] = "UI.MainMenu MainMenu.loadPnl=LoadPanel MainMenu.galleryPnl=Gallery Option.credit=CreditTitle",
@@ -20,7 +23,7 @@ public static class Host
         ["6"] = "DateSpot TalkBox",
         ["7"] = "ShopPanel HUD CalendarPanel ProfilePanel PlayerStatBigHUD",
         ["8"] = "Cellphone Cellphone.callPanel=CallPanel Cellphone.smsView=SmsPanel Cellphone.gamePanel=GamePanel CallInProgress.askForDateCanvGrp=AskForDate",
-        ["9"] = "DatingAppoinment DatingAppoinment.talkBoxCanvsGrp=TalkBox",
+        ["9"] = "DatingAppoinment DatingAppoinment.talkBoxCanvsGrp=TalkBox DatingAppoinment.datingMenuCanvGrp<chatBtn,askBtn,giftBtn,endDateBtn,dateAffectionMeter",
         ["10"] = "Credit",
         ["11"] = "SameGame",
         ["12"] = "BlackJack",
@@ -87,11 +90,18 @@ public static class Host
         // The persistent audio and config objects come with whichever scene starts the game.
         string[] parts = (Scenes[name] + " AudioManager Config").Split(' ').Distinct().ToArray();
         _links = parts.Where(s => s.Contains('=')).ToDictionary(s => s.Split('=')[0], s => s.Split('=')[1]);
-        var roots = parts.Where(s => !s.Contains('=')).Select(TypeOf).ToList();
+        var roots = parts.Where(s => !s.Contains('=') && !s.Contains('<')).Select(TypeOf).ToList();
         // The persistent singletons are kept across loads, as their Awake says.
         roots.RemoveAll(t => (t == typeof(AudioManager) && AudioManager.instance) || (t == typeof(Config) && UnityEngine.Object.FindObjectOfType<Config>()));
         List<Component> made = roots.Select(t => _shared[t] = Create(t)).ToList();
         foreach (Component c in made) Prefabs.Fill(c, Shared);
+        foreach (string[] g in parts.Where(s => s.Contains('<')).Select(s => s.Split('.', '<', ',')))
+        {
+            Component owner = _shared[TypeOf(g[0])];
+            GameObject group = Field(owner, g[1]);
+            group.SetActive(false);
+            foreach (string f in g.Skip(2)) Field(owner, f).transform.SetParent(group.transform, false);
+        }
         if (made.FirstOrDefault() is SpotContainer spots)
         {
             spots.LocationId = int.Parse(name) - 2;
@@ -100,6 +110,9 @@ public static class Host
         }
         foreach (Component c in made) c.gameObject.SetActive(true);
     }
+
+    static GameObject Field(Component owner, string name) =>
+        owner.GetType().GetField(name).GetValue(owner) is GameObject go ? go : ((Component)owner.GetType().GetField(name).GetValue(owner)).gameObject;
 
     static T Make<T>(GameObject parent, string name) where T : Component
     {

@@ -184,6 +184,7 @@ public class DatingAppoinment : MonoBehaviour {
 
     void OnItemGave() {
         int favItemIdx = -1;
+        Data.CurrentSaveGameData.inventoryCount[_clickedShopItemIdx]--;
 
         // The loop does not break, so with duplicate entries the last match wins; only whether a
         // match exists matters below.

@@ -39,3 +39,60 @@ public class DayLoopTests
         Assert.Equal(2, ((SaveGameData)GlobalHelper.Instance.ReadData(Data.AutoSavePath)).heroineApperanceIndex);
     }
 }
+
+public class DateTests
+{
+    [Fact]
+    public void AskByPhoneThenChatAskGiftAndEndTheDate()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Heroine shanti = Data.CurrentSaveGameData.heroines[0];
+        shanti.relationship = HeroineRelationship.Crush;
+        shanti.affection = 3000;
+        Data.CurrentSaveGameData.inventoryCount[2] = 1;
+        Play.Start("8");
+        Play.Do("callBtn", "heroineBtns0");
+        Host.Run(5);
+        Play.Do("nextBtn", "nextBtn");
+        Assert.Equal("Do you want to ask\nShanti\nfor a date?", Play.Text("askLabel"));
+        Play.Do("yesBtn");
+        Play.Talk();
+        Assert.NotNull(Data.CurrentSaveGameData.datingAppointmentData);
+
+        Helper.TransitionPixel(9);
+        Host.Run(2);
+        Play.Talk();
+        Play.Do("locBtns0");
+        Play.Talk();
+        Play.Do("chatBtn");
+        Play.Talk();
+        Play.Do("askBtn", "nextBtn", "answerBtns0");
+        Play.Talk();
+        Play.Do("giftBtn", "btn");
+        Assert.Contains("Chocolate Cake?", Play.Text("label"));
+        Play.Do("yesBtn");
+        Play.Talk();
+        Play.Do("endDateBtn");
+        Play.Talk();
+        Assert.Equal(0, Data.CurrentSaveGameData.inventoryCount[2]);
+        Assert.Contains(shanti.affection - 3000, new[] { 50, 100, 250, 500 });
+        Assert.Null(Data.CurrentSaveGameData.datingAppointmentData);
+        Assert.Equal("Weekday", Play.Text("weekTypeLbl"));
+    }
+
+    [Fact]
+    public void GiftWithNothingOwnedShowsAnEmptyRowAndTheNoItemNotice()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Data.CurrentSaveGameData.datingAppointmentData = new DatingAppointmentData(1, Data.CurrentSaveGameData.inGameDate);
+        Play.Start("9");
+        Helper.TransitionPixel(-1);
+        Host.Run(2);
+        Play.Talk();
+        Play.Do("locBtns2");
+        Play.Talk();
+        Play.Do("giftBtn");
+        Assert.Contains("You have no inventory item", Play.Text("label"));
+        Assert.Equal(0, UnityEngine.Object.FindObjectOfType<DatingAppoinment>().giftPanel.containerRectTrans.sizeDelta.x);
+    }
+}

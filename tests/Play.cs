@@ -23,5 +23,11 @@ public static class Play
         }
     }
 
+    /// <summary>Presses next until the talk in front ends.</summary>
+    public static void Talk()
+    {
+        while (System.Linq.Enumerable.Any(Engine.AllObjects(), g => g.name == "nextBtn" && g.activeInHierarchy)) Do("nextBtn");
+    }
+
     public static string Text(string name) => Host.Find(name).GetComponent<Text>().text;
 }
