@@ -3,7 +3,7 @@
  * 8, or go to scene 1 when energy remains. Sleeping autosaves and advances the in-game day. It
  * then picks from the shared save data where the day starts: the ending, a calendar event, a date,
  * an affection talk or scene 1. Music 4 plays whenever a transition finishes while the room is
- * enabled.
+ * enabled. Each new day also brings a text from one of the heroines.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -98,6 +98,9 @@ public class Room : MonoBehaviour
             {
                 Data.CurrentSaveGameData.energy--;
             }
+
+            // Each new day brings a text from one of the heroines to the cellphone's inbox.
+            Data.CurrentSaveGameData.heroines[Random.Range(0, 3)].sentTextIdxs.Add(Random.Range(0, SmsPanel.TextMessages.Length));
 
             // The event id at the new appearance index picks the branch: 1 to 14 start a calendar
             // talk in scene 6, 15 and above go to scene 1 as a calendar event, and 0 or below

@@ -96,3 +96,22 @@ public class DateTests
         Assert.Equal(0, UnityEngine.Object.FindObjectOfType<DatingAppoinment>().giftPanel.containerRectTrans.sizeDelta.x);
     }
 }
+
+public class CellphoneTests
+{
+    [Fact]
+    public void ANewDaysTextIsReadAndOneMinigameADay()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("5");
+        Play.Do("sleepBtn", "locBtns6", "cellphoneBtn", "smsBtn", "btn");
+        Heroine sender = System.Linq.Enumerable.Single(Data.CurrentSaveGameData.heroines, h => h.sentTextIdxs.Count == 1);
+        Assert.Equal(Constant.CharsName[sender.charNameIndex], Play.Text("nameLbl"));
+        Assert.Equal(SmsPanel.TextMessages[sender.sentTextIdxs[0]], Play.Text("msg"));
+        Play.Do("backBtn", "cancelBtn", "gameBtn", "sameGameBtn");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<SameGame>());
+        Play.Start("8");
+        Play.Do("gameBtn");
+        Assert.Equal("You can only play the game\nonce a day", Play.Text("label"));
+    }
+}
