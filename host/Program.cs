@@ -21,7 +21,7 @@ public static class Host
         ["2"] = "SpotContainer", ["3"] = "SpotContainer", ["4"] = "SpotContainer",
         ["5"] = "Room HUD Room.menuPanel=MenuPanel Room.statusPanel=PlayerStatHUD MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
         ["6"] = "DateSpot TalkBox",
-        ["7"] = "ShopPanel HUD CalendarPanel ProfilePanel PlayerStatBigHUD",
+        ["7"] = "ShopPanel HUD ConfirmPanel CalendarPanel ProfilePanel PlayerStatBigHUD",
         ["8"] = "Cellphone Cellphone.callPanel=CallPanel Cellphone.smsView=SmsPanel Cellphone.gamePanel=GamePanel CallInProgress.askForDateCanvGrp=AskForDate",
         ["9"] = "DatingAppoinment DatingAppoinment.talkBoxCanvsGrp=TalkBox DatingAppoinment.datingMenuCanvGrp<chatBtn,askBtn,giftBtn,endDateBtn,dateAffectionMeter",
         ["10"] = "Credit",
@@ -34,6 +34,10 @@ public static class Host
 
     /// <summary>Parts shown with the object that holds them; every other panel starts hidden until a script opens it.</summary>
     static readonly string[] Parts = { "Typer", "ProgressBar", "AnalogProgressBar", "PrizeBox", "PageMarker", "SnapScroll", "SpriteContainer" };
+
+    /// <summary>Fields that hold a prefab asset, which scripts copy with Instantiate.</summary>
+    static readonly string[] PrefabFields = { "ShopPanel.shopListItemPrefab", "DateSpot.levellingStatBox", "BlackJack.cardPrefab",
+        "LoadPanel.loadItemPrefab", "CellEditor.btnPre", "EventEditor.btnPre", "LevelEditor.row", "SelectItemFromArray.btn" };
 
     static readonly Dictionary<Type, Component> _shared = new Dictionary<Type, Component>();
     static Dictionary<string, string> _links;
@@ -109,6 +113,8 @@ public static class Host
                 spots.buttons.Add(Make<Button>(spots.gameObject, Data.Locations[spots.LocationId].locations[i].name));
         }
         foreach (Component c in made) c.gameObject.SetActive(true);
+        // The laptop's way back to the room is a button wired in the scene itself, not in a script.
+        if (name == "7") Make<Button>(made[0].gameObject, "exitBtn").onClick.AddListener(() => Helper.TransitionFade(.5f, 5));
     }
 
     static GameObject Field(Component owner, string name) =>
@@ -127,6 +133,7 @@ public static class Host
     /// <summary>A panel first met in a field is placed under the object that holds that field.</summary>
     static Component Shared(Component owner, System.Type t, string field)
     {
+        if (PrefabFields.Contains(field)) return Prefabs.Asset(t, field.Split('.')[1]);
         if (_links.TryGetValue(field, out string linked)) t = TypeOf(linked);
         else if (!typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
         if (_shared.TryGetValue(t, out Component c) && c) return c;
@@ -146,9 +153,14 @@ public static class Host
         return c;
     }
 
-    public static GameObject Find(string name) =>
-        Engine.AllObjects().Where(g => g.activeInHierarchy && g.name == name).LastOrDefault()
-        ?? throw new Exception("nothing active named " + name);
+    /// <summary>The last active object of that name, or with "name#N" the Nth (from 0) of several.</summary>
+    public static GameObject Find(string name)
+    {
+        string[] p = name.Split('#');
+        var all = Engine.AllObjects().Where(g => g.activeInHierarchy && g.name == p[0]).ToList();
+        return (p.Length > 1 ? all.ElementAtOrDefault(int.Parse(p[1])) : all.LastOrDefault())
+            ?? throw new Exception("nothing active named " + name);
+    }
 
     public static void Click(string name)
     {
@@ -170,13 +182,16 @@ public static class Host
     /// <summary>Prints the active objects that show something: texts, buttons, inputs, toggles, sliders.</summary>
     static void Show()
     {
-        foreach (GameObject g in Engine.AllObjects().Where(g => g.activeInHierarchy))
+        var active = Engine.AllObjects().Where(g => g.activeInHierarchy).ToList();
+        foreach (GameObject g in active)
         {
+            var same = active.Where(o => o.name == g.name).ToList();
+            string name = same.Count > 1 ? g.name + "#" + same.IndexOf(g) : g.name;
             string path = g.transform.parent == null ? g.name : g.transform.parent.gameObject.name + "/" + g.name;
             if (g.GetComponent<Text>() is Text t && t.text.Length > 0) Console.WriteLine($"  {path}: {t.text.Replace("\n", " | ")}");
-            if (g.GetComponent<Button>() is Button b) Console.WriteLine($"  [{g.name}]" + (b.interactable ? "" : " (disabled)"));
+            if (g.GetComponent<Button>() is Button b) Console.WriteLine($"  [{name}]" + (b.interactable ? "" : " (disabled)"));
             if (g.GetComponent<InputField>() is InputField f) Console.WriteLine($"  <{g.name}> \"{f.text}\"");
-            if (g.GetComponent<Toggle>() is Toggle o) Console.WriteLine($"  ({g.name}) {(o.isOn ? "on" : "off")}");
+            if (g.GetComponent<Toggle>() is Toggle o) Console.WriteLine($"  ({name}) {(o.isOn ? "on" : "off")}");
             if (g.GetComponent<Slider>() is Slider s) Console.WriteLine($"  {{{g.name}}} {s.value}");
         }
     }

@@ -115,3 +115,24 @@ public class CellphoneTests
         Assert.Equal("You can only play the game\nonce a day", Play.Text("label"));
     }
 }
+
+public class ShopTests
+{
+    [Fact]
+    public void BuyTwoItemsRefuseOneTooDearAndSeeThemInTheInventory()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("5");
+        Play.Do("komputerBtn", "plusBtn#2", "plusBtn#2", "buyBtn#2", "buyBtn#9", "noBtn", "buyBtn#0", "buyBtn#9", "noBtn");
+        Assert.Equal("Rp 360K", Play.Text("moneyLbl"));
+        Play.Do("plusBtn#3", "buyBtn#3");
+        Assert.Throws<System.Exception>(() => Host.Find("buyBtn#9"));
+        Play.Do("plusBtn#4", "plusBtn#4", "plusBtn#4", "plusBtn#4", "plusBtn#4");
+        Assert.Equal("5", Host.Find("totalLbl#4").GetComponent<UnityEngine.UI.Text>().text);
+        Play.Do("minBtn#4", "minBtn#4", "minBtn#4", "minBtn#4", "minBtn#4");
+        Assert.Equal("Rp 85.000", Host.Find("totalPriceLbl#4").GetComponent<UnityEngine.UI.Text>().text);
+        Play.Do("exitBtn", "inventoryBtn");
+        Assert.Equal("1", Host.Find("totalItemLbl#0").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("3", Host.Find("totalItemLbl#2").GetComponent<UnityEngine.UI.Text>().text);
+    }
+}

@@ -46,6 +46,20 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Prefabs are engine assets: a prefab is a new object outside the scene holding the component.</summary>
+        public static Component Asset(Type t, string name)
+        {
+            GameObject go = new GameObject(name) { asset = true };
+            Engine.roots.Remove(go);
+            Component c = go.AddComponent(t);
+            Fill(c, null);
+            return c;
+        }
+
+        /// <summary>A copy keeps its own new event, as listeners added at run time are not copied.</summary>
+        static bool IsEvent(Type t) => typeof(Events.UnityEvent).IsAssignableFrom(t) ||
+            (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Events.UnityEvent<>));
+
         static bool IsObject(Type t) => typeof(Object).IsAssignableFrom(t);
 
         static object Make(Component owner, Type t, string field, Func<Component, Type, string, Component> shared)
@@ -81,7 +95,7 @@ namespace UnityEngine
             GameObject copy = CopyTree(src, map);
             foreach (var pair in map.ToList())
                 if (pair.Key is Component oc && !(oc is Transform))
-                    foreach (FieldInfo f in InspectorFields(oc.GetType()))
+                    foreach (FieldInfo f in InspectorFields(oc.GetType()).Where(f => !IsEvent(f.FieldType)))
                         f.SetValue(pair.Value, Remap(f.GetValue(oc), map));
             copy.asset = false;
             Engine.roots.Add(copy);
@@ -103,7 +117,7 @@ namespace UnityEngine
                 Component n = go.AddComponent(c.GetType());
                 if (c is Behaviour b) ((Behaviour)n).enabledRaw = b.enabled;
                 if (!(c is MonoBehaviour)) foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.DeclaringType != typeof(Object) && f.DeclaringType != typeof(Component)))
-                    if (!f.FieldType.IsGenericType) f.SetValue(n, f.GetValue(c));
+                    if (!f.FieldType.IsGenericType && !IsEvent(f.FieldType)) f.SetValue(n, f.GetValue(c));
                 map[c] = n;
             }
             foreach (Transform ch in src.transform.children)

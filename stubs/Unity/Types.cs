@@ -123,12 +123,7 @@ namespace UnityEngine
             Type t = typeof(T);
             if (typeof(Component).IsAssignableFrom(t))
             {
-                // Prefabs are engine assets: a prefab is a new inactive object holding the component.
-                GameObject go = new GameObject(Path.GetFileName(path)) { asset = true };
-                Engine.roots.Remove(go);
-                Component c = go.AddComponent(t);
-                Prefabs.Fill(c, null);
-                return (T)(object)c;
+                return (T)(object)Prefabs.Asset(t, Path.GetFileName(path));
             }
             if (t == typeof(Sprite)) return (T)(object)new Sprite { name = path };
             if (t == typeof(AudioClip)) return (T)(object)new AudioClip { name = path };
