@@ -39,6 +39,9 @@ public static class Host
     static readonly string[] PrefabFields = { "ShopPanel.shopListItemPrefab", "DateSpot.levellingStatBox", "BlackJack.cardPrefab",
         "LoadPanel.loadItemPrefab", "CellEditor.btnPre", "EventEditor.btnPre", "LevelEditor.row", "SelectItemFromArray.btn" };
 
+    /// <summary>Parts a prefab holds hidden until its script shows them, and a field it leaves unused.</summary>
+    static readonly string[] PrefabHidden = { "LevelingStatBox.performBtn", "LevelingStatBox.hud" };
+
     static readonly Dictionary<Type, Component> _shared = new Dictionary<Type, Component>();
     static Dictionary<string, string> _links;
 
@@ -133,13 +136,22 @@ public static class Host
     /// <summary>A panel first met in a field is placed under the object that holds that field.</summary>
     static Component Shared(Component owner, System.Type t, string field)
     {
-        if (PrefabFields.Contains(field)) return Prefabs.Asset(t, field.Split('.')[1]);
+        if (PrefabFields.Contains(field))
+        {
+            Component prefab = Prefabs.Asset(t, field.Split('.')[1]);
+            foreach (string h in PrefabHidden.Where(h => h.StartsWith(t.Name + ".")))
+                ((Component)t.GetField(h.Split('.')[1]).GetValue(prefab)).gameObject.SetActive(false);
+            return prefab;
+        }
         if (_links.TryGetValue(field, out string linked)) t = TypeOf(linked);
         else if (!typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
-        if (_shared.TryGetValue(t, out Component c) && c) return c;
-        c = _shared[t] = Create(t);
+        // A part belongs to the object holding it: each field gets its own, named by the field.
+        bool part = Parts.Contains(t.Name);
+        if (!part && _shared.TryGetValue(t, out Component c) && c) return c;
+        c = Create(t);
+        if (part) c.gameObject.name = field.Split('.')[1]; else _shared[t] = c;
         c.transform.SetParent(owner.transform, false);
-        c.gameObject.SetActive(Parts.Contains(t.Name));
+        c.gameObject.SetActive(part);
         Prefabs.Fill(c, Shared);
         return c;
     }
@@ -192,6 +204,9 @@ public static class Host
             if (g.GetComponent<Button>() is Button b) Console.WriteLine($"  [{name}]" + (b.interactable ? "" : " (disabled)"));
             if (g.GetComponent<InputField>() is InputField f) Console.WriteLine($"  <{g.name}> \"{f.text}\"");
             if (g.GetComponent<Toggle>() is Toggle o) Console.WriteLine($"  ({name}) {(o.isOn ? "on" : "off")}");
+            if (g.GetComponent<Image>() is Image img && img.color != Color.white)
+                Console.WriteLine($"  {path} tinted {(int)(img.color.r * 255)},{(int)(img.color.g * 255)},{(int)(img.color.b * 255)}");
+            if (g.GetComponent<ProgressBar>() is ProgressBar bar) Console.WriteLine($"  {path} bar: {bar.fill.fillAmount:0.00}");
             if (g.GetComponent<Slider>() is Slider s) Console.WriteLine($"  {{{g.name}}} {s.value}");
         }
     }

@@ -38,7 +38,7 @@ public class LevelingStatBox : MonoBehaviour {
         if (minPerformStat < statToPerform) {
             this.performText.text = performText;
             performBtn.onClick.AddListener(()=>{
-                hud.AddMoney(expenseMoney);
+                hud.AddMoney(additionMoney);
                 Doing(performingText);
                 Hide();
             });

@@ -136,3 +136,41 @@ public class ShopTests
         Assert.Equal("3", Host.Find("totalItemLbl#2").GetComponent<UnityEngine.UI.Text>().text);
     }
 }
+
+public class StatsTests
+{
+    [Fact]
+    public void PractiseThenPerformOnlyWithEnoughCharmAndSeeTheBars()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("1");
+        Play.Do("locBtns1", "Cafe");
+        Play.Talk();
+        Assert.Throws<System.Exception>(() => Host.Find("performBtn"));
+        Play.Do("practiceBtn", "practiceBtn");
+        Assert.True(Data.CurrentSaveGameData.money < 1000);
+        Assert.Equal(Constant.statOnHangout.charm, Data.CurrentSaveGameData.playerStat.charm);
+
+        Play.Do("statsBtn", "money=900", "playerCharm=200", "setStatBtn", "closeBtn", "locBtns1", "Cafe");
+        Play.Talk();
+        Play.Do("performBtn", "practiceBtn", "status");
+        Assert.Equal(1150, Data.CurrentSaveGameData.money);
+        Assert.Equal(200 / 300f, Host.Find("charmBar").GetComponent<ProgressBar>().fill.fillAmount, 3);
+    }
+
+    [Fact]
+    public void StatsWindowStopsAtANonNumberAndTheTimeMachineJumps()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("1");
+        Play.Do("statsBtn", "money=700", "playerIntl=lots");
+        Assert.Throws<System.FormatException>(() => Host.Click("setStatBtn"));
+        Assert.Equal(700, Data.CurrentSaveGameData.money);
+        Assert.Equal(0, Data.CurrentSaveGameData.playerStat.intelligence);
+
+        Play.Start("timemachine");
+        Play.Do("yearBtns1", "monthBtns2", "weekBtns1", "go");
+        Assert.Equal(116, Data.CurrentSaveGameData.heroineApperanceIndex);
+        Assert.Equal("2016, Mar\nWeek:2", Play.Text("dateLbl"));
+    }
+}

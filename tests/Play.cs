@@ -23,11 +23,18 @@ public static class Play
         }
     }
 
-    /// <summary>Presses next until the talk in front ends.</summary>
+    /// <summary>Presses next until the talk in front ends, or a press changes nothing on screen.</summary>
     public static void Talk()
     {
-        while (System.Linq.Enumerable.Any(Engine.AllObjects(), g => g.name == "nextBtn" && g.activeInHierarchy)) Do("nextBtn");
+        string shown = null;
+        while (System.Linq.Enumerable.Any(Engine.AllObjects(), g => g.name == "nextBtn" && g.activeInHierarchy) && shown != Screen())
+        {
+            shown = Screen();
+            Do("nextBtn");
+        }
     }
+
+    private static string Screen() => string.Join("|", System.Linq.Enumerable.Select(Engine.AllObjects(), g => g.activeInHierarchy && g.GetComponent<Text>() != null ? g.GetComponent<Text>().text : ""));
 
     public static string Text(string name) => Host.Find(name).GetComponent<Text>().text;
 }
