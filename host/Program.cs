@@ -11,12 +11,13 @@ public static class Host
     const float FrameTime = 0.05f;
 
     /// <summary>
-    /// Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object,
+    /// Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object
+    /// ("Type.field=" leaves it empty),
     /// and "Type.group<a,b" puts the objects of fields a and b under the group, hidden until a script opens it.
     /// </summary>
     static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
     {
-        ["0"] = "UI.MainMenu MainMenu.loadPnl=LoadPanel MainMenu.galleryPnl=Gallery Option.credit=CreditTitle",
+        ["0"] = "UI.MainMenu MainMenu.loadPnl=LoadPanel LoadPanel.saveDialog= MainMenu.galleryPnl=Gallery Option.credit=CreditTitle",
         ["1"] = "Map HUD Map.menuPanel=MenuPanel MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
         ["2"] = "SpotContainer", ["3"] = "SpotContainer", ["4"] = "SpotContainer",
         ["5"] = "Room HUD Room.menuPanel=MenuPanel Room.statusPanel=PlayerStatHUD MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
@@ -33,14 +34,15 @@ public static class Host
     };
 
     /// <summary>Parts shown with the object that holds them; every other panel starts hidden until a script opens it.</summary>
-    static readonly string[] Parts = { "Typer", "ProgressBar", "AnalogProgressBar", "PrizeBox", "PageMarker", "SnapScroll", "SpriteContainer" };
+    static readonly string[] Parts = { "Typer", "ProgressBar", "AnalogProgressBar", "PrizeBox", "PageMarker", "SnapScroll", "SpriteContainer", "AutoSaveItem" };
 
     /// <summary>Fields that hold a prefab asset, which scripts copy with Instantiate.</summary>
     static readonly string[] PrefabFields = { "ShopPanel.shopListItemPrefab", "DateSpot.levellingStatBox", "BlackJack.cardPrefab",
         "LoadPanel.loadItemPrefab", "CellEditor.btnPre", "EventEditor.btnPre", "LevelEditor.row", "SelectItemFromArray.btn" };
 
     /// <summary>Parts a prefab holds hidden until its script shows them, and a field it leaves unused.</summary>
-    static readonly string[] PrefabHidden = { "LevelingStatBox.performBtn", "LevelingStatBox.hud" };
+    static readonly string[] PrefabHidden = { "LevelingStatBox.performBtn", "LevelingStatBox.hud",
+        "SaveLoadItem.charName", "SaveLoadItem.dateLabel", "SaveLoadItem.description" };
 
     static readonly Dictionary<Type, Component> _shared = new Dictionary<Type, Component>();
     static Dictionary<string, string> _links;
@@ -102,6 +104,12 @@ public static class Host
         roots.RemoveAll(t => (t == typeof(AudioManager) && AudioManager.instance) || (t == typeof(Config) && UnityEngine.Object.FindObjectOfType<Config>()));
         List<Component> made = roots.Select(t => _shared[t] = Create(t)).ToList();
         foreach (Component c in made) Prefabs.Fill(c, Shared);
+        foreach (string[] e in _links.Where(l => l.Value == "").Select(l => l.Key.Split('.')))
+            foreach (Component c in Engine.AllObjects().Select(g => g.GetComponent(TypeOf(e[0]))).Where(c => c).ToList())
+            {
+                UnityEngine.Object.Destroy(((Component)c.GetType().GetField(e[1]).GetValue(c)).gameObject);
+                c.GetType().GetField(e[1]).SetValue(c, null);
+            }
         foreach (string[] g in parts.Where(s => s.Contains('<')).Select(s => s.Split('.', '<', ',')))
         {
             Component owner = _shared[TypeOf(g[0])];
@@ -143,7 +151,7 @@ public static class Host
                 ((Component)t.GetField(h.Split('.')[1]).GetValue(prefab)).gameObject.SetActive(false);
             return prefab;
         }
-        if (_links.TryGetValue(field, out string linked)) t = TypeOf(linked);
+        if (_links.TryGetValue(field, out string linked)) { if (linked == "") return null; t = TypeOf(linked); }
         else if (!typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
         // A part belongs to the object holding it: each field gets its own, named by the field.
         bool part = Parts.Contains(t.Name);

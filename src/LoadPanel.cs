@@ -2,7 +2,7 @@
  * Lists up to 30 manual save slots plus an optional autosave, and starts the scene transition for
  * the one the player picks. Save data is read from disk at Start into LocalData.saveGameDatas and
  * Data.CurrentSaveGameData. Loading a save sets the current save and the player-character name
- * entry. When an ad component is present, loading shows an interstitial and a loader and starts a
+ * entry. In a game, an empty slot opens the save dialog for it instead. When an ad component is present, loading shows an interstitial and a loader and starts a
  * platform-dependent coroutine. The fade can then come from the ad closing or from the coroutine.
  */
 using UnityEngine;
@@ -20,6 +20,9 @@ public class LoadPanel : MonoBehaviour {
     public AutoSaveItem autoSaveBtn;
     public Image imgMask;
     public Mask mask;
+
+    // Set in game scenes only: an empty slot there opens it to save the current game.
+    public SaveDialog saveDialog;
 
     public GoogleMobileAdsDemoScript ads;
     public CanvasGroup loader;
@@ -45,8 +48,8 @@ public class LoadPanel : MonoBehaviour {
             _loadSlots[i].rectTransform.anchoredPosition = new Vector2(0, -itemHeight * i);
 
             int locI = i;
-            // Slots start disabled; updateItemLabel enables only those that have saved data.
-            _loadSlots[i].btn.interactable = false;
+            // Outside a game slots start disabled; updateItemLabel enables only those that have saved data.
+            _loadSlots[i].btn.interactable = saveDialog != null;
             _loadSlots[i].btn.onClick.AddListener(()=> {OnLoadItemListClicked(locI);});
 
             if (LocalData.saveGameDatas.ContainsKey(i))
@@ -124,6 +127,13 @@ public class LoadPanel : MonoBehaviour {
             }
 
             StartCoroutine(OpenScene());
+        }
+        else if (saveDialog != null)
+        {
+            AudioManager.instance.PlaySfx(1);
+            saveDialog.slot = itemIndex;
+            saveDialog.onSaved = () => updateItemLabel(itemIndex);
+            saveDialog.gameObject.SetActive(true);
         }
     }
 

@@ -1,6 +1,8 @@
 /*
- * Cancel resets the name field to its default text and hides the save dialog.
+ * Save stores the current game, named by the input, in the slot LoadPanel picked and writes all
+ * slots to disk; onSaved then lets LoadPanel relabel that slot. Cancel resets the name field to its default text and hides the save dialog.
  */
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,6 +12,21 @@ public class SaveDialog : MonoBehaviour
     public Button cancelBtn;
     public InputField input;
     public Text msg;
+    public int slot;
+    public Action onSaved;
+
+    void Start()
+    {
+        saveBtn.onClick.AddListener(delegate ()
+        {
+            AudioManager.instance.PlaySfx(1);
+            Data.CurrentSaveGameData.SetForSave(DateTime.Now, input.text);
+            LocalData.saveGameDatas[slot] = Data.CurrentSaveGameData;
+            GlobalHelper.Instance.SaveData(LocalData.saveGameDatas, Data.SaveGameDataPath);
+            onSaved();
+            gameObject.SetActive(false);
+        });
+    }
 
     void OnEnable()
     {

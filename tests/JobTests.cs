@@ -174,3 +174,47 @@ public class StatsTests
         Assert.Equal("2016, Mar\nWeek:2", Play.Text("dateLbl"));
     }
 }
+
+public class SaveLoadTests
+{
+    [Fact]
+    public void AGameSavedInOneRunLoadsInTheNext()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("1");
+        Play.Do("statsBtn", "money=777", "setStatBtn", "closeBtn", "menu", "load", "btn#3", "input=Before the exam", "saveBtn");
+
+        Play.Restart("0");
+        Play.Do("loadBtn");
+        Assert.Equal("Rina", Play.Text("charName"));
+        Assert.Equal("Before the exam", Play.Text("description"));
+        Assert.False(Host.Find("btn#2").GetComponent<UnityEngine.UI.Button>().interactable);
+        Play.Do("btn#3");
+        Assert.Equal(777, Data.CurrentSaveGameData.money);
+        Assert.Equal("2015, Aug\nWeek:1", Play.Text("dateLbl"));
+    }
+
+    [Fact]
+    public void SleepingAutosavesTheDayThatEndsAndTheTitleLoadsIt()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina Sato", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("5");
+        Play.Do("sleepBtn");
+
+        Play.Restart("0");
+        Play.Do("loadBtn", "btn"); // the autosave entry's button, shown after the slots
+        Assert.Equal("Rina", Constant.CharsName[4]);
+        Assert.Equal("2015, Aug\nWeek:1", Play.Text("dateLbl"));
+    }
+
+    [Fact]
+    public void WithNoSaveFileTheLoadPanelShowsEmptySlots()
+    {
+        Play.Start("0");
+        SaveGameData before = Data.CurrentSaveGameData;
+        Play.Do("loadBtn", "btn#0");
+        Assert.Throws<System.Exception>(() => Host.Find("autoSaveBtn"));
+        Assert.Throws<System.Exception>(() => Host.Find("charName"));
+        Assert.Same(before, Data.CurrentSaveGameData);
+    }
+}

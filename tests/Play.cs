@@ -10,6 +10,18 @@ public static class Play
     public static void Start(string scene)
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory("lovestory").FullName;
+        Data.SaveGameDataPath = Application.persistentDataPath + "/s_love_story.data";
+        Data.AutoSavePath = Application.persistentDataPath + "/autosave";
+        LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
+        Engine.LoadScene(-1);
+        Host.Start(scene);
+    }
+
+    /// <summary>Starts the game again on the same save folder, as a second run of the program would.</summary>
+    public static void Restart(string scene)
+    {
+        LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
+        Data.CurrentSaveGameData = null;
         Engine.LoadScene(-1);
         Host.Start(scene);
     }
