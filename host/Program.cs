@@ -13,7 +13,8 @@ public static class Host
     /// <summary>
     /// Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object
     /// ("Type.field=" leaves it empty),
-    /// and "Type.group<a,b" puts the objects of fields a and b under the group, hidden until a script opens it.
+    /// and "Type.group<a,b" puts the objects of fields a and b under the group, hidden until a script opens it
+    /// ("Type.group>a,b" under a group shown at first).
     /// </summary>
     static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
     {
@@ -26,8 +27,8 @@ public static class Host
         ["8"] = "Cellphone Cellphone.callPanel=CallPanel Cellphone.smsView=SmsPanel Cellphone.gamePanel=GamePanel CallInProgress.askForDateCanvGrp=AskForDate",
         ["9"] = "DatingAppoinment DatingAppoinment.talkBoxCanvsGrp=TalkBox DatingAppoinment.datingMenuCanvGrp<chatBtn,askBtn,giftBtn,endDateBtn,dateAffectionMeter",
         ["10"] = "Credit",
-        ["11"] = "SameGame",
-        ["12"] = "BlackJack",
+        ["11"] = "SameGame SameGame.startPanel>startBtn PrizeBox.tapped<prizeLabel",
+        ["12"] = "BlackJack BlackJack.startPanel>startButton PrizeBox.tapped<prizeLabel",
         ["timemachine"] = "TimeMachine",
         ["talkeditor"] = "TalkEditor",
         ["leveleditor"] = "LevelEditor",
@@ -40,8 +41,8 @@ public static class Host
     static readonly string[] PrefabFields = { "ShopPanel.shopListItemPrefab", "DateSpot.levellingStatBox", "BlackJack.cardPrefab",
         "LoadPanel.loadItemPrefab", "CellEditor.btnPre", "EventEditor.btnPre", "LevelEditor.row", "SelectItemFromArray.btn" };
 
-    /// <summary>Parts a prefab holds hidden until its script shows them, and a field it leaves unused.</summary>
-    static readonly string[] PrefabHidden = { "LevelingStatBox.performBtn", "LevelingStatBox.hud",
+    /// <summary>Parts a scene or prefab holds hidden until its script shows them, and a field it leaves unused.</summary>
+    static readonly string[] Hidden = { "LevelingStatBox.performBtn", "LevelingStatBox.hud", "BlackJack.hitBtn", "BlackJack.standBtn", "EndGamePanel.thxUBtn",
         "SaveLoadItem.charName", "SaveLoadItem.dateLabel", "SaveLoadItem.description" };
 
     static readonly Dictionary<Type, Component> _shared = new Dictionary<Type, Component>();
@@ -99,7 +100,7 @@ public static class Host
         // The persistent audio and config objects come with whichever scene starts the game.
         string[] parts = (Scenes[name] + " AudioManager Config").Split(' ').Distinct().ToArray();
         _links = parts.Where(s => s.Contains('=')).ToDictionary(s => s.Split('=')[0], s => s.Split('=')[1]);
-        var roots = parts.Where(s => !s.Contains('=') && !s.Contains('<')).Select(TypeOf).ToList();
+        var roots = parts.Where(s => !s.Contains('=') && !s.Contains('<') && !s.Contains('>')).Select(TypeOf).ToList();
         // The persistent singletons are kept across loads, as their Awake says.
         roots.RemoveAll(t => (t == typeof(AudioManager) && AudioManager.instance) || (t == typeof(Config) && UnityEngine.Object.FindObjectOfType<Config>()));
         List<Component> made = roots.Select(t => _shared[t] = Create(t)).ToList();
@@ -110,18 +111,36 @@ public static class Host
                 UnityEngine.Object.Destroy(((Component)c.GetType().GetField(e[1]).GetValue(c)).gameObject);
                 c.GetType().GetField(e[1]).SetValue(c, null);
             }
-        foreach (string[] g in parts.Where(s => s.Contains('<')).Select(s => s.Split('.', '<', ',')))
+        foreach (string s in parts.Where(s => s.Contains('<') || s.Contains('>')))
         {
-            Component owner = _shared[TypeOf(g[0])];
+            string[] g = s.Split('.', '<', '>', ',');
+            Component owner = Engine.AllObjects().Select(o => o.GetComponent(TypeOf(g[0]))).First(c => c);
             GameObject group = Field(owner, g[1]);
-            group.SetActive(false);
+            group.SetActive(s.Contains('>'));
             foreach (string f in g.Skip(2)) Field(owner, f).transform.SetParent(group.transform, false);
         }
+        foreach (string[] h in Hidden.Select(h => h.Split('.')))
+            foreach (Component c in Engine.AllObjects().Select(o => o.GetComponent(TypeOf(h[0]))).Where(c => c).ToList())
+                Field(c, h[1]).SetActive(false);
         if (made.FirstOrDefault() is SpotContainer spots)
         {
             spots.LocationId = int.Parse(name) - 2;
             for (int i = 0; i < Data.Locations[spots.LocationId].locations.Length; i++)
                 spots.buttons.Add(Make<Button>(spots.gameObject, Data.Locations[spots.LocationId].locations[i].name));
+        }
+        // The board's sixteen tiles hold eight pairs, and its countdown starts from a minute and a half.
+        if (made.FirstOrDefault() is SameGame board)
+        {
+            board.timerLength = 90;
+            int[] faces = Enumerable.Range(0, 16).Select(i => i / 2).OrderBy(i => UnityEngine.Random.value).ToArray();
+            for (int i = 0; i < 16; i++)
+            {
+                SameGameItem tile = Make<SameGameItem>(board.gameObject, "tile");
+                tile.btn = tile.gameObject.AddComponent<Button>();
+                tile.index = faces[i];
+                Prefabs.Fill(tile, null);
+                board.items.Add(tile);
+            }
         }
         foreach (Component c in made) c.gameObject.SetActive(true);
         // The laptop's way back to the room is a button wired in the scene itself, not in a script.
@@ -147,7 +166,7 @@ public static class Host
         if (PrefabFields.Contains(field))
         {
             Component prefab = Prefabs.Asset(t, field.Split('.')[1]);
-            foreach (string h in PrefabHidden.Where(h => h.StartsWith(t.Name + ".")))
+            foreach (string h in Hidden.Where(h => h.StartsWith(t.Name + ".")))
                 ((Component)t.GetField(h.Split('.')[1]).GetValue(prefab)).gameObject.SetActive(false);
             return prefab;
         }
@@ -212,8 +231,14 @@ public static class Host
             if (g.GetComponent<Button>() is Button b) Console.WriteLine($"  [{name}]" + (b.interactable ? "" : " (disabled)"));
             if (g.GetComponent<InputField>() is InputField f) Console.WriteLine($"  <{g.name}> \"{f.text}\"");
             if (g.GetComponent<Toggle>() is Toggle o) Console.WriteLine($"  ({name}) {(o.isOn ? "on" : "off")}");
-            if (g.GetComponent<Image>() is Image img && img.color != Color.white)
-                Console.WriteLine($"  {path} tinted {(int)(img.color.r * 255)},{(int)(img.color.g * 255)},{(int)(img.color.b * 255)}");
+            if (g.GetComponent<Image>() is Image img && img.color.a > 0)
+            {
+                if (img.color != Color.white) Console.WriteLine($"  {path} tinted {(int)(img.color.r * 255)},{(int)(img.color.g * 255)},{(int)(img.color.b * 255)}");
+                if (img.sprite != null) Console.WriteLine($"  {path} shows {img.sprite.name}");
+            }
+            if (g.GetComponent<Card>() is Card card) Console.WriteLine($"  {name} at {card.rectTrans.anchoredPosition.x},{card.rectTrans.anchoredPosition.y}");
+            if (g.GetComponent<SameGameItem>() is SameGameItem tile)
+                Console.WriteLine($"  {name} at {tile.rectTrans.anchoredPosition.x},{tile.rectTrans.anchoredPosition.y}: " + (!tile.item.gameObject.activeInHierarchy ? "gone" : tile.cover.gameObject.activeInHierarchy ? "closed" : "face " + tile.index));
             if (g.GetComponent<ProgressBar>() is ProgressBar bar) Console.WriteLine($"  {path} bar: {bar.fill.fillAmount:0.00}");
             if (g.GetComponent<Slider>() is Slider s) Console.WriteLine($"  {{{g.name}}} {s.value}");
         }

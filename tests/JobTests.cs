@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class JobTests
@@ -216,5 +217,85 @@ public class SaveLoadTests
         Assert.Throws<System.Exception>(() => Host.Find("autoSaveBtn"));
         Assert.Throws<System.Exception>(() => Host.Find("charName"));
         Assert.Same(before, Data.CurrentSaveGameData);
+    }
+}
+
+public class MinigameTests
+{
+    [Fact]
+    public void BlackJackMatchesEndInALossOrAPrizeAddedToTheMoney()
+    {
+        for (bool won = false; !won; )
+        {
+            Play.Start("12");
+            int money = Data.CurrentSaveGameData.money;
+            Play.Do("startButton");
+            while (!Play.Shown("thxUBtn") && !Play.Shown("btn"))
+            {
+                Play.Do("dealBtn");
+                while (int.Parse(Play.Text("playerScoreLbl")) < 17) Play.Do("hitBtn");
+                if (Play.Shown("standBtn")) Play.Do("standBtn");
+            }
+            won = Play.Shown("btn");
+            if (!won)
+            {
+                Assert.True(Play.Text("dealerWinLbl") == "Dealer Win: 5" || Play.Text("RoundLbl") == "Round: 9");
+                Assert.Equal(money, Data.CurrentSaveGameData.money);
+                continue;
+            }
+            Play.Do("btn");
+            Assert.Equal("Player Win: 5", Play.Text("playerWinLbl"));
+            Assert.Equal("Rp " + (Data.CurrentSaveGameData.money - money) + ".000", Play.Text("prizeLabel"));
+        }
+        Play.Do("thxUBtn");
+        Assert.True(Play.Shown("newBtn"));
+    }
+
+    static void Open(SameGameItem tile)
+    {
+        tile.btn.onClick.Invoke();
+        Host.Run(1);
+    }
+
+    [Fact]
+    public void SameGameClearedInTimeGivesAPrize()
+    {
+        Play.Start("11");
+        int money = Data.CurrentSaveGameData.money;
+        Play.Do("startBtn");
+        foreach (var pair in System.Linq.Enumerable.GroupBy(Object.FindObjectOfType<SameGame>().items, t => t.index))
+            foreach (SameGameItem tile in pair) Open(tile);
+        Host.Run(2);
+        Assert.All(Object.FindObjectOfType<SameGame>().items, t => Assert.False(t.item.gameObject.activeInHierarchy));
+        Play.Do("btn");
+        Assert.Equal("Rp " + (Data.CurrentSaveGameData.money - money) + ".000", Play.Text("prizeLabel"));
+    }
+
+    [Fact]
+    public void SameGameRunningOutOfTimeLosesAndLocksTheBoard()
+    {
+        Play.Start("11");
+        Play.Do("startBtn");
+        Host.Run(90);
+        Assert.True(Play.Shown("thxUBtn"));
+        Assert.False(Play.Shown("btn"));
+        Assert.All(Object.FindObjectOfType<SameGame>().items, t => Assert.False(t.btn.interactable));
+    }
+
+    [Fact]
+    public void SameGameDismissesAMatchingPairAndClosesAMismatchOnTheNextClick()
+    {
+        Play.Start("11");
+        Play.Do("startBtn");
+        var items = Object.FindObjectOfType<SameGame>().items;
+        SameGameItem a = items[0], twin = items.Find(t => t != a && t.index == a.index), other = items.Find(t => t.index != a.index);
+        Open(a);
+        Open(other);
+        Open(twin);
+        Assert.True(a.cover.gameObject.activeInHierarchy && a.btn.interactable && other.btn.interactable);
+        Open(a);
+        Open(other);
+        Assert.False(a.item.gameObject.activeInHierarchy || twin.item.gameObject.activeInHierarchy);
+        Assert.False(other.cover.gameObject.activeInHierarchy);
     }
 }

@@ -21,7 +21,7 @@ public static class Play
     public static void Restart(string scene)
     {
         LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
-        Data.CurrentSaveGameData = null;
+        Data.CurrentSaveGameData = new SaveGameData(new Character("player one", new System.DateTime(1990, 1, 1), 0));
         Engine.LoadScene(-1);
         Host.Start(scene);
     }
@@ -39,7 +39,7 @@ public static class Play
     public static void Talk()
     {
         string shown = null;
-        while (System.Linq.Enumerable.Any(Engine.AllObjects(), g => g.name == "nextBtn" && g.activeInHierarchy) && shown != Screen())
+        while (Shown("nextBtn") && shown != Screen())
         {
             shown = Screen();
             Do("nextBtn");
@@ -47,6 +47,8 @@ public static class Play
     }
 
     private static string Screen() => string.Join("|", System.Linq.Enumerable.Select(Engine.AllObjects(), g => g.activeInHierarchy && g.GetComponent<Text>() != null ? g.GetComponent<Text>().text : ""));
+
+    public static bool Shown(string name) => System.Linq.Enumerable.Any(Engine.AllObjects(), g => g.activeInHierarchy && g.name == name);
 
     public static string Text(string name) => Host.Find(name).GetComponent<Text>().text;
 }

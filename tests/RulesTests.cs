@@ -56,3 +56,17 @@ public class DataFilesTests
         Assert.NotEmpty(Database.Instance.GetTalkDatasForMonolog(6));
     }
 }
+
+public class BlackJackRulesTests
+{
+    [Fact]
+    public void AnAceCountsElevenInTwoCardsAndOneInMore()
+    {
+        var calculate = typeof(BlackJack).GetMethod("CalculateDecks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        BlackJack game = new UnityEngine.GameObject("game").AddComponent<BlackJack>();
+        int Score(params int[] values) => (int)calculate.Invoke(game, new object[] { System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(values, v => new KeyValuePair<string, int>("card", v))) });
+        Assert.Equal(16, Score(11, 5));
+        Assert.Equal(15, Score(11, 5, 9));
+        Assert.Equal(22, Score(11, 11));
+    }
+}
