@@ -1,5 +1,5 @@
 // The host example: builds each scene's objects from a short table, runs frames (Start, Update,
-// coroutines, tweens) and takes a player's typed commands: click, type, key escape, wait, show, quit.
+// coroutines, tweens) and takes a player's typed commands: click, type, drag, key escape, wait, show, quit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,16 +65,18 @@ public static class Host
                     case "click": Click(p[1]); break;
                     case "type": Type(p[1], p.Length > 2 ? p[2] : ""); break;
                     case "key": Input.pressed.Add(KeyCode.Escape); Run(FrameTime); Input.pressed.Clear(); break;
+                    case "drag": Drag(p[1], p[2]); break;
                     case "wait": Run(float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture)); continue;
                     case "show": Show(); continue;
                     case "quit": Application.Quit(); continue;
-                    default: Console.WriteLine("commands: click NAME, type NAME TEXT, key escape, wait SECONDS, show, quit"); continue;
+                    default: Console.WriteLine("commands: click NAME, type NAME TEXT, drag NAME X,Y, key escape, wait SECONDS, show, quit"); continue;
                 }
             }
             catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
             Run(2);
         }
         if (Application.quitRequested) Console.WriteLine("quit");
+        Engine.Close();
     }
 
     /// <summary>Loads the first scene and runs its first frames.</summary>
@@ -141,6 +143,14 @@ public static class Host
                 Prefabs.Fill(tile, null);
                 board.items.Add(tile);
             }
+        }
+        // The gallery scrolls its container, and its page marker starts on the first page.
+        if (UnityEngine.Object.FindObjectOfType<Gallery>() is Gallery gallery)
+        {
+            gallery.scrollRect.content = gallery.container;
+            for (int i = 0; i < gallery.pageMarker.markers.Length; i++)
+                gallery.pageMarker.markers[i].sprite = Resources.Load<Sprite>(i == 0 ? "ui/gallery/gallery_mark_on" : "ui/gallery/gallery_mark_off");
+            foreach (GalleryItem item in gallery.galleryItems) item.imgLock.sprite = new Sprite { name = "lock" };
         }
         foreach (Component c in made) c.gameObject.SetActive(true);
         // The laptop's way back to the room is a button wired in the scene itself, not in a script.
@@ -216,6 +226,20 @@ public static class Host
         InputField f = go.GetComponent<InputField>() ?? throw new Exception(name + " takes no typing");
         f.text = text;
         f.onEndEdit.Invoke(text);
+    }
+
+    /// <summary>A swipe by x,y on the object: its scroll content follows the finger between the begin and end of the drag.</summary>
+    public static void Drag(string name, string by)
+    {
+        GameObject go = Find(name);
+        string[] xy = by.Split(',');
+        var move = new Vector2(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture));
+        var data = new UnityEngine.EventSystems.PointerEventData { pressPosition = Vector2.zero, position = move };
+        var handler = go.GetComponent<UnityEngine.EventSystems.IEndDragHandler>() ?? throw new Exception(name + " takes no drag");
+        (handler as UnityEngine.EventSystems.IBeginDragHandler)?.OnBeginDrag(data);
+        ScrollRect scroll = handler.GetType().GetField("scrollRect")?.GetValue(handler) as ScrollRect;
+        if (scroll != null) scroll.content.anchoredPosition += new Vector2(scroll.horizontal ? move.x : 0, scroll.vertical ? move.y : 0);
+        handler.OnEndDrag(data);
     }
 
     /// <summary>Prints the active objects that show something: texts, buttons, inputs, toggles, sliders.</summary>

@@ -299,3 +299,71 @@ public class MinigameTests
         Assert.False(other.cover.gameObject.activeInHierarchy);
     }
 }
+
+public class OptionsGalleryEndingTests
+{
+    [Fact]
+    public void BothVolumesAreKeptForTheNextRunAndTheCreditsOpen()
+    {
+        Play.Start("0");
+        Play.Do("optionBtn", "sfxSlider=0.2", "bgmSlider=0.8", "backBtn");
+        Play.Restart("0");
+        Play.Do("optionBtn", "creditBtn");
+        Assert.Equal((0.2f, 0.8f), (Host.Find("sfxSlider").GetComponent<UnityEngine.UI.Slider>().value, AudioManager.instance.bgmSource.volume));
+        Assert.True(Object.FindObjectOfType<CreditTitle>().gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void AnAffectionEventUnlocksItsPictureInTheGallery()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("1");
+        Play.Do("statsBtn", "shantiAffection=990", "playerCharm=200", "setStatBtn", "closeBtn", "locBtns0", "Kelas");
+        Play.Talk();
+        Play.Do("locBtns6", "sleepBtn");
+        Assert.Contains("getting closer", Play.Text("textComp"));
+        Play.Talk();
+
+        Play.Restart("0");
+        Play.Do("galleryBtn");
+        GalleryItem[] items = Object.FindObjectOfType<Gallery>().galleryItems;
+        GalleryItem picture = System.Array.Find(items, i => i.img.sprite != null && i.img.sprite.name == "bg_25"), locked = items[14];
+        Assert.True(locked.imgLock.gameObject.activeInHierarchy);
+        locked.btn.onClick.Invoke();
+        Assert.True(picture.gameObject.activeInHierarchy);
+        picture.btn.onClick.Invoke();
+        Assert.False(locked.gameObject.activeInHierarchy);
+        picture.btn.onClick.Invoke();
+        Assert.True(locked.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ADeclinedEndingGoesThroughTheCreditsBackToTheTitle()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("timemachine");
+        Play.Do("yearBtns2", "monthBtns6", "weekBtns3", "weektypeBtns1", "go", "sleepBtn");
+        Assert.Equal("There is something I want to ask you.", Play.Text("textComp"));
+        Play.Do("nextBtn");
+        Assert.Equal("I'm sorry, I can't.", Play.Text("textComp"));
+        Play.Do("nextBtn", "nextBtn");
+        Assert.True(Play.Shown("newBtn"));
+        Assert.Equal((TalkType.Prolog, EndingType.Question), (Data.Talk_Type, Data.Ending_Type));
+    }
+
+    [Fact]
+    public void AnAcceptedEndingShowsItsPictureThenTheEpilog()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Data.CurrentSaveGameData.heroines[1].affection = 9000;
+        Data.CurrentSaveGameData.heroines[1].relationship = HeroineRelationship.Girlfriend;
+        Play.Start("timemachine");
+        Play.Do("yearBtns2", "monthBtns6", "weekBtns3", "weektypeBtns1", "go", "sleepBtn", "nextBtn");
+        Assert.Equal("Yes, I will!", Play.Text("textComp"));
+        Assert.Equal("bg_23", Host.Find("bg").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Play.Do("nextBtn", "nextBtn");
+        Assert.Equal("And so our story goes on.", Play.Text("textComp"));
+        Play.Do("nextBtn");
+        Assert.True(Play.Shown("newBtn"));
+    }
+}

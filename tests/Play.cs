@@ -22,7 +22,7 @@ public static class Play
     {
         LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
         Data.CurrentSaveGameData = new SaveGameData(new Character("player one", new System.DateTime(1990, 1, 1), 0));
-        Engine.LoadScene(-1);
+        Engine.Close();
         Host.Start(scene);
     }
 

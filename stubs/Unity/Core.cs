@@ -253,6 +253,13 @@ namespace UnityEngine
             co.owner.coroutines.Remove(co);
         }
 
+        /// <summary>The application's end: every object, the persistent ones too, is disabled and destroyed.</summary>
+        public static void Close()
+        {
+            persistent.Clear();
+            LoadScene(-1);
+        }
+
         /// <summary>Destroys the scene's objects except the persistent ones and asks the host for the next scene (none for -1).</summary>
         public static void LoadScene(int index)
         {

@@ -125,8 +125,8 @@ namespace UnityEngine
             {
                 return (T)(object)Prefabs.Asset(t, Path.GetFileName(path));
             }
-            if (t == typeof(Sprite)) return (T)(object)new Sprite { name = path };
-            if (t == typeof(AudioClip)) return (T)(object)new AudioClip { name = path };
+            if (t == typeof(Sprite)) return (T)(object)new Sprite { name = Path.GetFileName(path) };
+            if (t == typeof(AudioClip)) return (T)(object)new AudioClip { name = Path.GetFileName(path) };
             string file = Directory.Exists(Path.GetDirectoryName(PathOf(path)) ?? "")
                 ? Directory.GetFiles(Path.GetDirectoryName(PathOf(path)), Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             if (file == null) return null;
