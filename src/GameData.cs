@@ -248,8 +248,9 @@ public class TalkData
 
 	public TalkData(DataRow data) {
 		// Columns are read by name and cast directly, so each must hold the cast type. The three
-		// index lists come from space-separated text.
-		this.charNameIndex = (int)data["speaker_index"];
+		// index lists come from space-separated text. The editor's dialogs table names the
+		// speaker speaker_idx.
+		this.charNameIndex = (int)(data["speaker_index"] ?? data["speaker_idx"]);
 		this.word = (string)data["word"];
 		this.bodies_paths_indexes = ParseStringData(data["bodies_paths_indexes"]);
 		this.heads_paths_indexes = ParseStringData(data["heads_paths_indexes"]);
