@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -365,5 +366,36 @@ public class OptionsGalleryEndingTests
         Assert.Equal("And so our story goes on.", Play.Text("textComp"));
         Play.Do("nextBtn");
         Assert.True(Play.Shown("newBtn"));
+    }
+}
+
+public class EditorTests
+{
+    public EditorTests() => Play.CopyStreamingAssets();
+
+    [Fact]
+    public void TheTalkEditorKeepsAnEditedLineAndItsSpeaker()
+    {
+        Play.Start("talkeditor");
+        Play.Do("inputWord=Edited line.", "changeSpeakerName", "btn#3", "saveCurrDialog");
+        Play.Restart("talkeditor");
+        Assert.Equal(("Edited line.", "Natalia"), (Host.Find("inputWord").GetComponent<UnityEngine.UI.InputField>().text, Play.Text("speakerName")));
+    }
+
+    [Fact]
+    public void TheLevelEditorAddsARowWhoseCellAndEventTheGameReadsThenDeletesIt()
+    {
+        Play.Start("leveleditor");
+        int rows = Database.Instance.eventIds.Count;
+        Play.Do("addBtn", "colBtns1#" + rows, "btn#2", "btn#9", "eventBtn#" + rows, "btn#2");
+        Play.Restart("leveleditor");
+        var locations = (List<List<List<int>>>)GlobalHelper.Instance.ReadStreammingAsset("loveStory_loc.txt");
+        Assert.Equal(new List<int> { 2, 1 }, locations[rows][1]);
+        Assert.Equal(2, ((List<int>)GlobalHelper.Instance.ReadStreammingAsset("event_id.txt"))[rows]);
+        Assert.Equal(("Tower", "Midterm exam"), (Play.Text("columns1#" + rows), Play.Text("eventText#" + rows)));
+        Play.Do("delBtn");
+        Engine.Close();
+        Assert.Equal(rows, ((List<int>)GlobalHelper.Instance.ReadStreammingAsset("event_id.txt")).Count);
+        Assert.Equal(rows, ((List<List<List<int>>>)GlobalHelper.Instance.ReadStreammingAsset("loveStory_loc.txt")).Count);
     }
 }

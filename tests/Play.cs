@@ -13,14 +13,25 @@ public static class Play
         Data.SaveGameDataPath = Application.persistentDataPath + "/s_love_story.data";
         Data.AutoSavePath = Application.persistentDataPath + "/autosave";
         LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
+        (Data.Talk_Type, Data.Ending_Type) = (TalkType.Casual, EndingType.Question);
         Engine.LoadScene(-1);
         Host.Start(scene);
+    }
+
+    /// <summary>Points the game at a fresh copy of its streaming assets, which the editors write.</summary>
+    public static void CopyStreamingAssets()
+    {
+        string copy = Directory.CreateTempSubdirectory("lovestory-assets").FullName;
+        foreach (string f in Directory.GetFiles(Application.streamingAssetsPath)) File.Copy(f, Path.Combine(copy, Path.GetFileName(f)));
+        Application.streamingAssetsPath = copy;
     }
 
     /// <summary>Starts the game again on the same save folder, as a second run of the program would.</summary>
     public static void Restart(string scene)
     {
         LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
+        LevelEditor.Rows.Clear();
+        (Data.Talk_Type, Data.Ending_Type) = (TalkType.Casual, EndingType.Question);
         Data.CurrentSaveGameData = new SaveGameData(new Character("player one", new System.DateTime(1990, 1, 1), 0));
         Engine.Close();
         Host.Start(scene);

@@ -157,13 +157,14 @@ namespace UnityEngine
         internal bool awoken, started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
+        /// <summary>Calls the named message; a message written as a coroutine (IEnumerator Start) is run as one.</summary>
         internal void Invoke(string method, params object[] args)
         {
             MethodInfo m = null;
             for (Type t = GetType(); t != null && m == null; t = t.BaseType)
                 m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null,
                     args.Select(a => a.GetType()).ToArray(), null);
-            m?.Invoke(this, args);
+            if (m?.Invoke(this, args) is IEnumerator routine) StartCoroutine(routine);
         }
 
         internal void Activate()
