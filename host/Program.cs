@@ -43,7 +43,7 @@ public static class Host
 
     /// <summary>Parts a scene or prefab holds hidden until its script shows them, and a field it leaves unused.</summary>
     static readonly string[] Hidden = { "LevelingStatBox.performBtn", "LevelingStatBox.hud", "BlackJack.hitBtn", "BlackJack.standBtn", "EndGamePanel.thxUBtn",
-        "SaveLoadItem.charName", "SaveLoadItem.dateLabel", "SaveLoadItem.description" };
+        "SaveLoadItem.charName", "SaveLoadItem.dateLabel", "SaveLoadItem.description", "ChooseDialog.heroineBtns" };
 
     static readonly Dictionary<Type, Component> _shared = new Dictionary<Type, Component>();
     static Dictionary<string, string> _links;
@@ -123,7 +123,8 @@ public static class Host
         }
         foreach (string[] h in Hidden.Select(h => h.Split('.')))
             foreach (Component c in Engine.AllObjects().Select(o => o.GetComponent(TypeOf(h[0]))).Where(c => c).ToList())
-                Field(c, h[1]).SetActive(false);
+                foreach (Component part in c.GetType().GetField(h[1]).GetValue(c) as System.Collections.IEnumerable ?? new[] { Field(c, h[1]).transform })
+                    part.gameObject.SetActive(false);
         if (made.FirstOrDefault() is SpotContainer spots)
         {
             spots.LocationId = int.Parse(name) - 2;

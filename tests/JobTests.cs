@@ -40,6 +40,23 @@ public class DayLoopTests
         Assert.Equal("Weekend", Play.Text("weekTypeLbl"));
         Assert.Equal(2, ((SaveGameData)GlobalHelper.Instance.ReadData(Data.AutoSavePath)).heroineApperanceIndex);
     }
+
+    [Fact]
+    public void TwoHeroinesAtOneSpotLetThePlayerChoose()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        List<int> natalia = Database.Instance.heroineLocationIdxs[0][1];
+        Database.Instance.heroineLocationIdxs[0][1] = new List<int> { 0, 0 };
+        try
+        {
+            Play.Start("1");
+            Play.Do("locBtns0", "Kelas");
+            Assert.False(Play.Shown("heroineBtns2"));
+            Play.Do("heroineBtns1");
+            Assert.Equal("Natalia", Play.Text("speakerName"));
+        }
+        finally { Database.Instance.heroineLocationIdxs[0][1] = natalia; }
+    }
 }
 
 public class DateTests
