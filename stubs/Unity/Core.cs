@@ -157,14 +157,18 @@ namespace UnityEngine
         internal bool awoken, started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        /// <summary>Calls the named message; a message written as a coroutine (IEnumerator Start) is run as one.</summary>
+        /// <summary>
+        /// Calls the named message; a message written as a coroutine (IEnumerator Start) is run as one.
+        /// As in Unity, an exception in a message is logged and the game goes on.
+        /// </summary>
         internal void Invoke(string method, params object[] args)
         {
             MethodInfo m = null;
             for (Type t = GetType(); t != null && m == null; t = t.BaseType)
                 m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null,
                     args.Select(a => a.GetType()).ToArray(), null);
-            if (m?.Invoke(this, args) is IEnumerator routine) StartCoroutine(routine);
+            try { if (m?.Invoke(this, args) is IEnumerator routine) StartCoroutine(routine); }
+            catch (TargetInvocationException e) { Debug.LogError(GetType().Name + "." + method + ": " + e.InnerException); }
         }
 
         internal void Activate()
@@ -243,7 +247,11 @@ namespace UnityEngine
             while (co.stack.Count > 0 && !co.done)
             {
                 IEnumerator top = co.stack.Peek();
-                if (!top.MoveNext()) { co.stack.Pop(); continue; }
+                bool more;
+                // As in Unity, an exception ends the coroutine and is logged.
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogError(co.owner.GetType().Name + " coroutine: " + e); co.stack.Clear(); break; }
+                if (!more) { co.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 if (y is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
