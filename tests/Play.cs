@@ -12,9 +12,16 @@ public static class Play
         Application.persistentDataPath = Directory.CreateTempSubdirectory("lovestory").FullName;
         Data.SaveGameDataPath = Application.persistentDataPath + "/s_love_story.data";
         Data.AutoSavePath = Application.persistentDataPath + "/autosave";
-        LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
-        (Data.Talk_Type, Data.Ending_Type) = (TalkType.Casual, EndingType.Question);
         Engine.LoadScene(-1);
+        Launch(scene);
+    }
+
+    /// <summary>Gives the statics that the game keeps across scenes the values a new run of the program has, then starts the scene.</summary>
+    static void Launch(string scene)
+    {
+        LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
+        LevelEditor.Rows.Clear();
+        (Data.Talk_Type, Data.Ending_Type) = (TalkType.Casual, EndingType.Question);
         Host.Start(scene);
     }
 
@@ -29,12 +36,9 @@ public static class Play
     /// <summary>Starts the game again on the same save folder, as a second run of the program would.</summary>
     public static void Restart(string scene)
     {
-        LocalData.saveGameDatas = new System.Collections.Generic.Dictionary<int, SaveGameData>();
-        LevelEditor.Rows.Clear();
-        (Data.Talk_Type, Data.Ending_Type) = (TalkType.Casual, EndingType.Question);
         Data.CurrentSaveGameData = new SaveGameData(new Character("player one", new System.DateTime(1990, 1, 1), 0));
         Engine.Close();
-        Host.Start(scene);
+        Launch(scene);
     }
 
     public static void Do(params string[] clicks)
