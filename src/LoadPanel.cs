@@ -1,7 +1,7 @@
 /*
  * Lists up to 30 manual save slots plus an optional autosave, and starts the scene transition for
- * the one the player picks. Save data is read from disk at Start into LocalData.saveGameDatas and
- * Data.CurrentSaveGameData. Loading a save sets the current save and the player-character name
+ * the one the player picks. Save data is read from disk at Start into LocalData.saveGameDatas; the
+ * autosave becomes Data.CurrentSaveGameData when its button is clicked. Loading a save sets the current save and the player-character name
  * entry. In a game, an empty slot opens the save dialog for it instead. When an ad component is present, loading shows an interstitial and a loader and starts a
  * platform-dependent coroutine. The fade can then come from the ad closing or from the coroutine.
  */
@@ -63,11 +63,10 @@ public class LoadPanel : MonoBehaviour {
         {
             imgMask.enabled = true;
             mask.enabled = true;
-            // The autosave becomes the current save as soon as the panel starts, before any click.
-            Data.CurrentSaveGameData = (SaveGameData)autoSaveObj;
-            autoSaveBtn.Init(Data.CurrentSaveGameData);
+            autoSaveBtn.Init((SaveGameData)autoSaveObj);
             autoSaveBtn.btn.onClick.AddListener(() =>
             {
+                Data.CurrentSaveGameData = (SaveGameData)autoSaveObj;
                 // Name slot 4 gets the first space-separated word of the character's name.
                 Constant.CharsName[4] = Data.CurrentSaveGameData.character.name.Split(' ')[0];
 

@@ -23,6 +23,8 @@ public class SaveDialog : MonoBehaviour
             Data.CurrentSaveGameData.SetForSave(DateTime.Now, input.text);
             LocalData.saveGameDatas[slot] = Data.CurrentSaveGameData;
             GlobalHelper.Instance.SaveData(LocalData.saveGameDatas, Data.SaveGameDataPath);
+            // Read back, so that each slot keeps its own copy of the game as it was saved.
+            LocalData.saveGameDatas = (System.Collections.Generic.Dictionary<int, SaveGameData>)GlobalHelper.Instance.ReadData(Data.SaveGameDataPath);
             onSaved();
             gameObject.SetActive(false);
         });

@@ -202,11 +202,12 @@ public class SaveLoadTests
         Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
         Play.Start("1");
         Play.Do("statsBtn", "money=777", "setStatBtn", "closeBtn", "menu", "load", "btn#3", "input=Before the exam", "saveBtn");
+        Play.Do("back", "statsBtn", "money=555", "setStatBtn", "closeBtn", "menu", "load", "btn#4", "input=After", "saveBtn");
 
         Play.Restart("0");
         Play.Do("loadBtn");
         Assert.Equal("Rina", Play.Text("charName"));
-        Assert.Equal("Before the exam", Play.Text("description"));
+        Assert.Equal("Before the exam", Host.Find("description#0").GetComponent<UnityEngine.UI.Text>().text);
         Assert.False(Host.Find("btn#2").GetComponent<UnityEngine.UI.Button>().interactable);
         Play.Do("btn#3");
         Assert.Equal(777, Data.CurrentSaveGameData.money);
@@ -224,6 +225,18 @@ public class SaveLoadTests
         Play.Do("loadBtn", "btn"); // the autosave entry's button, shown after the slots
         Assert.Equal("Rina", Constant.CharsName[4]);
         Assert.Equal("2015, Aug\nWeek:1", Play.Text("dateLbl"));
+    }
+
+    [Fact]
+    public void SavingInAGameKeepsTheGameBeingPlayedNotTheAutosave()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("5");
+        Play.Do("sleepBtn", "locBtns0", "Kelas");
+        Play.Talk();
+        Play.Do("skipBtn", "menu", "load", "btn#0", "input=after sleep", "saveBtn", "back", "statsBtn");
+        Assert.Equal("1", Play.Text("energy"));
+        Assert.Equal("3", Play.Text("heroineAppearanceIdx"));
     }
 
     [Fact]
