@@ -35,7 +35,7 @@ public class Room : MonoBehaviour
         });
         statusBtn.onClick.AddListener(delegate ()
         {
-            Helper.InPopUp(statusPanel.GetComponent<CanvasGroup>());
+            statusPanel.GetComponent<PlayerStatHUD>().Init();
         });
         menuBtn.onClick.AddListener(delegate ()
         {

@@ -162,13 +162,18 @@ public class StatsTests
     public void PractiseThenPerformOnlyWithEnoughCharmAndSeeTheBars()
     {
         Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
-        Play.Start("1");
-        Play.Do("locBtns1", "Cafe");
+        Play.Start("5");
+        Play.Do("statusBtn");
+        Assert.Equal(0, Host.Find("charmBar").GetComponent<ProgressBar>().fill.fillAmount);
+        Play.Do("backBtn", "goToMapBtn", "locBtns1", "Cafe");
         Play.Talk();
         Assert.Throws<System.Exception>(() => Host.Find("performBtn"));
         Play.Do("practiceBtn", "practiceBtn");
         Assert.True(Data.CurrentSaveGameData.money < 1000);
         Assert.Equal(Constant.statOnHangout.charm, Data.CurrentSaveGameData.playerStat.charm);
+        Play.Do("locBtns6", "statusBtn");
+        Assert.Equal(Constant.statOnHangout.charm / 300f, Host.Find("charmBar").GetComponent<ProgressBar>().fill.fillAmount, 3);
+        Play.Do("backBtn", "goToMapBtn");
 
         Play.Do("statsBtn", "money=900", "playerCharm=200", "setStatBtn", "closeBtn", "locBtns1", "Cafe");
         Play.Talk();
