@@ -2,8 +2,8 @@
  * Shows the end-of-match popup for both mini-games. DisplayWin draws a weighted random prize, adds
  * it to the saved money and hides the lose label. DisplayLose hides the win label and prize box
  * and shows the thank-you button right away. After a win, that button appears only once PrizeBox
- * raises onBoxTapped, which OnEnable wires to OnCardOpened. The button then fades to the main
- * menu.
+ * raises onBoxTapped, which OnEnable wires to OnCardOpened. The button then fades back to the room
+ * (SceneActivityMap.MainMenu).
  */
 using System.Collections.Generic;
 using UnityEngine;

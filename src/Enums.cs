@@ -32,8 +32,9 @@ public enum HeroineRelationship {
 }
 
 /// <summary>
-/// Build indexes of the scenes loaded by name.
+/// Build indexes of the scenes loaded by name. A minigame's end leads back into the game that
+/// launched it from the phone: the room, where the phone's own exit leads too.
 /// </summary>
 public enum SceneActivityMap {
-    MainMenu = 0
+    MainMenu = 5
 }

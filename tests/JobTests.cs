@@ -119,7 +119,7 @@ public class DateTests
 public class CellphoneTests
 {
     [Fact]
-    public void ANewDaysTextIsReadAndOneMinigameADay()
+    public void ANewDaysTextIsReadInThePhone()
     {
         Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
         Play.Start("5");
@@ -127,11 +127,6 @@ public class CellphoneTests
         Heroine sender = System.Linq.Enumerable.Single(Data.CurrentSaveGameData.heroines, h => h.sentTextIdxs.Count == 1);
         Assert.Equal(Constant.CharsName[sender.charNameIndex], Play.Text("nameLbl"));
         Assert.Equal(SmsPanel.TextMessages[sender.sentTextIdxs[0]], Play.Text("msg"));
-        Play.Do("backBtn", "cancelBtn", "gameBtn", "sameGameBtn");
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<SameGame>());
-        Play.Start("8");
-        Play.Do("gameBtn");
-        Assert.Equal("You can only play the game\nonce a day", Play.Text("label"));
     }
 }
 
@@ -284,7 +279,7 @@ public class MinigameTests
             Assert.Equal("Rp " + (Data.CurrentSaveGameData.money - money) + ".000", Play.Text("prizeLabel"));
         }
         Play.Do("thxUBtn");
-        Assert.True(Play.Shown("newBtn"));
+        Assert.Equal("Rp " + Data.CurrentSaveGameData.money + "K", Play.Text("moneyLbl"));
     }
 
     static void Open(SameGameItem tile)
@@ -294,17 +289,21 @@ public class MinigameTests
     }
 
     [Fact]
-    public void SameGameClearedInTimeGivesAPrize()
+    public void SameGameClearedInTimeGivesAPrizeKeptInTheRoomAndOneGameADay()
     {
-        Play.Start("11");
-        int money = Data.CurrentSaveGameData.money;
-        Play.Do("startBtn");
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.Start("5");
+        Play.Do("cellphoneBtn", "gameBtn", "sameGameBtn", "startBtn");
         foreach (var pair in System.Linq.Enumerable.GroupBy(Object.FindObjectOfType<SameGame>().items, t => t.index))
             foreach (SameGameItem tile in pair) Open(tile);
         Host.Run(2);
         Assert.All(Object.FindObjectOfType<SameGame>().items, t => Assert.False(t.item.gameObject.activeInHierarchy));
         Play.Do("btn");
-        Assert.Equal("Rp " + (Data.CurrentSaveGameData.money - money) + ".000", Play.Text("prizeLabel"));
+        Assert.Equal("Rp " + (Data.CurrentSaveGameData.money - 1000) + ".000", Play.Text("prizeLabel"));
+        Play.Do("thxUBtn");
+        Assert.Equal("Rp " + Data.CurrentSaveGameData.money + "K", Play.Text("moneyLbl"));
+        Play.Do("cellphoneBtn", "gameBtn");
+        Assert.Equal("You can only play the game\nonce a day", Play.Text("label"));
     }
 
     [Fact]
@@ -316,6 +315,8 @@ public class MinigameTests
         Assert.True(Play.Shown("thxUBtn"));
         Assert.False(Play.Shown("btn"));
         Assert.All(Object.FindObjectOfType<SameGame>().items, t => Assert.False(t.btn.interactable));
+        Play.Do("thxUBtn");
+        Assert.True(Play.Shown("sleepBtn"));
     }
 
     [Fact]
