@@ -311,7 +311,7 @@ public class MinigameTests
     {
         Play.Start("11");
         Play.Do("startBtn");
-        Host.Run(90);
+        Host.Run(91);
         Assert.True(Play.Shown("thxUBtn"));
         Assert.False(Play.Shown("btn"));
         Assert.All(Object.FindObjectOfType<SameGame>().items, t => Assert.False(t.btn.interactable));
