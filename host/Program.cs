@@ -14,7 +14,7 @@ public static class Host
     /// Scene index (or editor name) to its root components; "Type.field=Type" points a field at another root's object
     /// ("Type.field=" leaves it empty),
     /// and "Type.group<a,b" puts the objects of fields a and b under the group, hidden until a script opens it
-    /// ("Type.group>a,b" under a group shown at first).
+    /// ("Type.group>a,b" under a group shown at first); a root written "-Type" starts hidden, as a popup that a script opens.
     /// </summary>
     static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
     {
@@ -23,7 +23,7 @@ public static class Host
         ["2"] = "SpotContainer", ["3"] = "SpotContainer", ["4"] = "SpotContainer",
         ["5"] = "Room HUD Room.menuPanel=MenuPanel Room.statusPanel=PlayerStatHUD MenuPanel.loadPanel=LoadPanel Option.credit=CreditTitle",
         ["6"] = "DateSpot TalkBox",
-        ["7"] = "ShopPanel HUD ConfirmPanel CalendarPanel ProfilePanel PlayerStatBigHUD",
+        ["7"] = "ShopPanel HUD -ConfirmPanel CalendarPanel ProfilePanel PlayerStatBigHUD",
         ["8"] = "Cellphone Cellphone.callPanel=CallPanel Cellphone.smsView=SmsPanel Cellphone.gamePanel=GamePanel CallInProgress.askForDateCanvGrp=AskForDate",
         ["9"] = "DatingAppoinment DatingAppoinment.talkBoxCanvsGrp=TalkBox DatingAppoinment.datingMenuCanvGrp<chatBtn,askBtn,giftBtn,endDateBtn,dateAffectionMeter",
         ["10"] = "Credit",
@@ -102,7 +102,7 @@ public static class Host
         // The persistent audio and config objects come with whichever scene starts the game.
         string[] parts = (Scenes[name] + " AudioManager Config").Split(' ').Distinct().ToArray();
         _links = parts.Where(s => s.Contains('=')).ToDictionary(s => s.Split('=')[0], s => s.Split('=')[1]);
-        var roots = parts.Where(s => !s.Contains('=') && !s.Contains('<') && !s.Contains('>')).Select(TypeOf).ToList();
+        var roots = parts.Where(s => !s.Contains('=') && !s.Contains('<') && !s.Contains('>')).Select(s => TypeOf(s.TrimStart('-'))).ToList();
         // The persistent singletons are kept across loads, as their Awake says.
         roots.RemoveAll(t => (t == typeof(AudioManager) && AudioManager.instance) || (t == typeof(Config) && UnityEngine.Object.FindObjectOfType<Config>()));
         List<Component> made = roots.Select(t => _shared[t] = Create(t)).ToList();
@@ -153,7 +153,7 @@ public static class Host
                 gallery.pageMarker.markers[i].sprite = Resources.Load<Sprite>(i == 0 ? "ui/gallery/gallery_mark_on" : "ui/gallery/gallery_mark_off");
             foreach (GalleryItem item in gallery.galleryItems) item.imgLock.sprite = new Sprite { name = "lock" };
         }
-        foreach (Component c in made) c.gameObject.SetActive(true);
+        foreach (Component c in made) c.gameObject.SetActive(!parts.Contains("-" + c.GetType().Name));
         // The laptop's way back to the room is a button wired in the scene itself, not in a script.
         if (name == "7") Make<Button>(made[0].gameObject, "exitBtn").onClick.AddListener(() => Helper.TransitionFade(.5f, 5));
     }
@@ -253,7 +253,7 @@ public static class Host
             string name = same.Count > 1 ? g.name + "#" + same.IndexOf(g) : g.name;
             string path = g.transform.parent == null ? g.name : g.transform.parent.gameObject.name + "/" + g.name;
             if (g.GetComponent<Text>() is Text t && t.text.Length > 0) Console.WriteLine($"  {path}: {t.text.Replace("\n", " | ")}");
-            if (g.GetComponent<Button>() is Button b) Console.WriteLine($"  [{name}]" + (b.interactable ? "" : " (disabled)"));
+            if (g.GetComponent<Button>() is Button b) Console.WriteLine($"  [{name}]" + (b.interactable && b.enabled ? "" : " (disabled)"));
             if (g.GetComponent<InputField>() is InputField f) Console.WriteLine($"  <{g.name}> \"{f.text}\"");
             if (g.GetComponent<Toggle>() is Toggle o) Console.WriteLine($"  ({name}) {(o.isOn ? "on" : "off")}");
             if (g.GetComponent<Image>() is Image img && img.color.a > 0)
