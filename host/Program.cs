@@ -66,10 +66,11 @@ public static class Host
                     case "type": Type(p[1], p.Length > 2 ? p[2] : ""); break;
                     case "key": Input.pressed.Add(KeyCode.Escape); Run(FrameTime); Input.pressed.Clear(); break;
                     case "drag": Drag(p[1], p[2]); break;
+                    case "date": Date(p[1]); break;
                     case "wait": Run(float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture)); continue;
                     case "show": Show(); continue;
                     case "quit": Application.Quit(); continue;
-                    default: Console.WriteLine("commands: click NAME, type NAME TEXT, drag NAME X,Y, key escape, wait SECONDS, show, quit"); continue;
+                    default: Console.WriteLine("commands: click NAME, type NAME TEXT, drag NAME X,Y, date YYYY-MM-DD, key escape, wait SECONDS, show, quit"); continue;
                 }
             }
             catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
@@ -218,6 +219,13 @@ public static class Host
         if (go.GetComponent<Toggle>() is Toggle t) { if (t.interactable) t.isOn = !t.isOn; return; }
         Button b = go.GetComponent<Button>() ?? throw new Exception(name + " is not a button");
         if (b.interactable && b.enabled) b.onClick.Invoke(); else Console.WriteLine(name + " is disabled");
+    }
+
+    /// <summary>Sets the date in the device's open date dialog; the game then comes back in front.</summary>
+    public static void Date(string yyyyMmDd)
+    {
+        AndroidJavaObject.AnswerDateDialog(DateTime.ParseExact(yyyyMmDd, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+        Engine.Focus(true);
     }
 
     public static void Type(string name, string text)

@@ -10,8 +10,12 @@ public class JobTests
         Play.Start("0");
         Play.Do("newBtn", "nameInput=my idiot", "okBtn");
         Assert.Contains("bad word", Play.Text("errorLabel"));
-        Play.Do("nameInput=Rina Ayu", "okBtn", "okBtn", "bloodTypeToggle2", "okBtn");
+        Play.Do("nameInput=Rina Ayu", "okBtn", "dateTimeBtn");
+        Host.Date("2001-05-17");
+        Assert.Equal("17 May 2001", Play.Text("birthDateLabel"));
+        Play.Do("okBtn", "bloodTypeToggle2", "okBtn");
         Assert.Equal("Rina Ayu", Data.CurrentSaveGameData.character.name);
+        Assert.Equal(new System.DateTime(2001, 5, 17), Data.CurrentSaveGameData.character.birthDate);
         Assert.Equal(2, Data.CurrentSaveGameData.character.bloodType);
         Assert.Equal("A new town, a new school.", Play.Text("textComp"));
         Play.Do("nextBtn", "nextBtn");

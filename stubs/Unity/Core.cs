@@ -262,6 +262,13 @@ namespace UnityEngine
             co.owner.coroutines.Remove(co);
         }
 
+        /// <summary>The game comes back in front (or leaves it): every active script's OnApplicationFocus runs.</summary>
+        public static void Focus(bool focused)
+        {
+            foreach (MonoBehaviour mb in AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled).ToList())
+                mb.Invoke("OnApplicationFocus", focused);
+        }
+
         /// <summary>The application's end: every object, the persistent ones too, is disabled and destroyed.</summary>
         public static void Close()
         {
