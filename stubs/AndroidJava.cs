@@ -26,7 +26,8 @@ namespace UnityEngine
             (_className, _args) = (className, args);
         }
 
-        protected AndroidJavaObject(string className, bool known) { _className = className; }
+        /// <summary>An object of a class the stand-in plays, which the game reaches only through GetStatic.</summary>
+        protected AndroidJavaObject(string className) { _className = className; }
 
         public void Call(string method, params object[] args)
         {
@@ -38,7 +39,7 @@ namespace UnityEngine
         public T GetStatic<T>(string field)
         {
             if (_className != UnityPlayer || field != "currentActivity") throw new PlatformNotSupportedException("no Java VM");
-            return (T)(object)new AndroidJavaObject(Activity, true);
+            return (T)(object)new AndroidJavaObject(Activity);
         }
 
         /// <summary>
@@ -56,7 +57,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className, true)
+        public AndroidJavaClass(string className) : base(className)
         {
             if (className != UnityPlayer) throw new PlatformNotSupportedException("no Java VM");
         }

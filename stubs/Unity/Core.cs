@@ -230,7 +230,7 @@ namespace UnityEngine
             Time.time += dt;
             Time.realtimeSinceStartup += dt;
             Time.frameCount++;
-            List<MonoBehaviour> live = AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled).ToList();
+            List<MonoBehaviour> live = LiveScripts();
             foreach (MonoBehaviour mb in live)
                 if (!mb.started && !mb.destroyed) { mb.started = true; mb.Invoke("Start"); }
             foreach (MonoBehaviour mb in live)
@@ -265,9 +265,12 @@ namespace UnityEngine
         /// <summary>The game comes back in front (or leaves it): every active script's OnApplicationFocus runs.</summary>
         public static void Focus(bool focused)
         {
-            foreach (MonoBehaviour mb in AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled).ToList())
-                mb.Invoke("OnApplicationFocus", focused);
+            foreach (MonoBehaviour mb in LiveScripts()) mb.Invoke("OnApplicationFocus", focused);
         }
+
+        /// <summary>The enabled scripts of the active objects, which get Unity's messages.</summary>
+        static List<MonoBehaviour> LiveScripts() =>
+            AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled).ToList();
 
         /// <summary>The application's end: every object, the persistent ones too, is disabled and destroyed.</summary>
         public static void Close()
