@@ -238,18 +238,18 @@ public class BlackJack : MonoBehaviour
     }
 
     /// <summary>
-    /// Sums card values, but with more than two cards each ace counts 1 instead of 11. For example,
-    /// ace and 5 give 16, while ace, 5 and 9 give 1 + 5 + 9 = 15.
+    /// Sums card values, then counts aces as 1 instead of 11, one at a time, while the total is over
+    /// 21. For example, ace and 5 give 16, ace, 5 and 9 give 1 + 5 + 9 = 15, and two aces give 12.
     /// </summary>
     private int CalculateDecks(List<KeyValuePair<string, int>> decks) {
         int total = 0;
         int count = decks.Count;
         for (int i = 0; i < count; i++) {
             total += decks[i].Value;
-            if (count > 2) {
-                if (decks[i].Value == 11) {
-                    total -= 10;
-                }
+        }
+        for (int i = 0; i < count && total > 21; i++) {
+            if (decks[i].Value == 11) {
+                total -= 10;
             }
         }
         return total;

@@ -60,13 +60,14 @@ public class DataFilesTests
 public class BlackJackRulesTests
 {
     [Fact]
-    public void AnAceCountsElevenInTwoCardsAndOneInMore()
+    public void AnAceCountsElevenUnlessThatWouldBust()
     {
         var calculate = typeof(BlackJack).GetMethod("CalculateDecks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         BlackJack game = new UnityEngine.GameObject("game").AddComponent<BlackJack>();
         int Score(params int[] values) => (int)calculate.Invoke(game, new object[] { System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(values, v => new KeyValuePair<string, int>("card", v))) });
         Assert.Equal(16, Score(11, 5));
         Assert.Equal(15, Score(11, 5, 9));
-        Assert.Equal(22, Score(11, 11));
+        Assert.Equal(12, Score(11, 11));
+        Assert.Equal(16, Score(11, 2, 3));
     }
 }
