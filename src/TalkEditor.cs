@@ -178,6 +178,7 @@ public class TalkEditor : MonoBehaviour {
             _talkDataIdx = 0; // start from 0
             if (_dialogGroupIdx < 0) {
                 _dialogGroupIdx = 0;
+                Talk();
             }
             else {
                 InitTalkData();
@@ -198,6 +199,7 @@ public class TalkEditor : MonoBehaviour {
             _talkDataIdx = _talkDataCount - 1;
             if (_dialogGroupIdx == dialogGroupLength) {
                 _dialogGroupIdx = dialogGroupLength - 1; // count from 0
+                Talk();
             }
             else {
                 InitTalkData();
@@ -295,6 +297,8 @@ public class TalkEditor : MonoBehaviour {
     }
 
     private void UpdateBodyPos(int i) {
+        // The empty choice on a slot that holds no sprite has nothing to remove.
+        if (i == -1 && GetActiveIndexData(_talkData[_talkDataIdx].bodies_pos_indexes, _currentEditedSpriteIdx) == -1) return;
         // new setup
         if (_talkData[_talkDataIdx].bodies_pos_indexes == null) {
             // When the line has no sprites, only slot 0's position button is enabled, so
@@ -305,12 +309,10 @@ public class TalkEditor : MonoBehaviour {
         }
         // ganti pos
         else if (_talkData[_talkDataIdx].bodies_pos_indexes.Count > _currentEditedSpriteIdx) {
-            // The slot already holds a sprite: a real position moves it, and -1 removes it.
-            if (i > -1) {
-                //empty the display
-                for (int j = 0; j < 3; j++) {
-                    spritesContainer[j].Reset();
-                }
+            // The slot already holds a sprite: a free position moves it, and -1 removes it.
+            if (i > -1 && !_talkData[_talkDataIdx].bodies_pos_indexes.Contains(i)) {
+                //empty the sprite's old place
+                spritesContainer[_talkData[_talkDataIdx].bodies_pos_indexes[_currentEditedSpriteIdx]].Reset();
                 spritesContainer[i].InitHead(_talkData[_talkDataIdx].heads_paths_indexes[_currentEditedSpriteIdx]); // currentEditedSpriteIdx merupakan idx sprite yang akan dirubah
                 spritesContainer[i].InitBody(_talkData[_talkDataIdx].bodies_paths_indexes[_currentEditedSpriteIdx]);
                 changeBodyPosLbl[_currentEditedSpriteIdx].text = GetBodyPosLbl(_currentEditedSpriteIdx, i);
@@ -318,10 +320,12 @@ public class TalkEditor : MonoBehaviour {
             }
             // remove sprite (dikosongin) artinya
             else if (i == -1 && _currentEditedSpriteIdx < _talkData[_talkDataIdx].bodies_pos_indexes.Count) {
-                // The container at the sprite's old position is cleared before the entry is
-                // removed.
+                // The container at the sprite's old position is cleared before the sprite's
+                // entries are removed from all three lists.
                 spritesContainer[_talkData[_talkDataIdx].bodies_pos_indexes[_currentEditedSpriteIdx]].Reset(); // the pos index
                 _talkData[_talkDataIdx].bodies_pos_indexes.RemoveAt(_currentEditedSpriteIdx);
+                _talkData[_talkDataIdx].heads_paths_indexes.RemoveAt(_currentEditedSpriteIdx);
+                _talkData[_talkDataIdx].bodies_paths_indexes.RemoveAt(_currentEditedSpriteIdx);
                 // Removing the last sprite sets all three lists to null, which is the no-sprite
                 // state that Talk and the first branch above expect.
                 if (_talkData[_talkDataIdx].bodies_pos_indexes.Count < 1) {
@@ -336,6 +340,9 @@ public class TalkEditor : MonoBehaviour {
                 if (_currentEditedSpriteIdx < 2) {
                     changeBodyPosBtns[_currentEditedSpriteIdx + 1].interactable = false;
                 }
+                // The sprites after it move up a slot, so every slot is drawn again from the line.
+                ResetDisplay();
+                Talk();
             }
         }
         // add another sprite (ditambahin)
@@ -404,7 +411,7 @@ public class TalkEditor : MonoBehaviour {
     /// the line within the same group.
     /// </summary>
     private void InputWordEndEdit(string val) {
-        if (_talkData[_talkDataIdx].word.Length != val.Length) { //bukan yg baru masuk
+        if (_talkData[_talkDataIdx].word != val) { //bukan yg baru masuk
             _talkData[_talkDataIdx].word = val;
         }
     }

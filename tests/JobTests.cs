@@ -417,9 +417,25 @@ public class EditorTests
     public void TheTalkEditorKeepsAnEditedLineAndItsSpeaker()
     {
         Play.Start("talkeditor");
+        Play.Do("prevBtn");
+        Assert.True(Host.Find("changeHeadBtns0").GetComponent<UnityEngine.UI.Button>().interactable);
+        Play.Do("inputWord=Group 0 line 9.", "nextBtn", "prevBtn");
+        Assert.Equal("Group 0 line 9.", Host.Find("inputWord").GetComponent<UnityEngine.UI.InputField>().text);
         Play.Do("inputWord=Edited line.", "changeSpeakerName", "btn#3", "saveCurrDialog");
         Play.Restart("talkeditor");
         Assert.Equal(("Edited line.", "Natalia"), (Host.Find("inputWord").GetComponent<UnityEngine.UI.InputField>().text, Play.Text("speakerName")));
+    }
+
+    [Fact]
+    public void TheTalkEditorMovesAndRemovesSpritesKeepingEachHeadWithItsBody()
+    {
+        Play.Start("talkeditor");
+        Play.Do("changeBodyPosBtns1", "btn#5", "changeHeadBtns1", "btn#7", "changeBodyPosBtns2", "nullBtn", "changeBodyPosBtns0", "btn#1");
+        Assert.True(Play.Shown("spritesContainer0") && Play.Shown("spritesContainer2"));
+        Play.Do("changeBodyPosBtns0", "nullBtn", "saveCurrDialog");
+        Play.Restart("talkeditor");
+        SpriteContainer right = Object.FindObjectOfType<TalkEditor>().spritesContainer[2];
+        Assert.Equal(("head_3", "body_9"), (right.head.sprite.name, right.body.sprite.name));
     }
 
     [Fact]
