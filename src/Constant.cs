@@ -13,8 +13,8 @@ public static class Constant {
     public const int moneyPerMonth = 1000;
     /// <summary>
     /// InGameDate.Forward subtracts this whenever the week advances inside a month, clamping money
-    /// at zero. It adds moneyPerMonth when the month advances, except on the December-to-January
-    /// rollover. A normal month therefore costs 3 × 125 = 375 against a 1000 allowance.
+    /// at zero. It adds moneyPerMonth when the month advances, December to January included. A
+    /// normal month therefore costs 3 × 125 = 375 against a 1000 allowance.
     /// </summary>
     public const int moneyDecreasePerWeek = 125;
 

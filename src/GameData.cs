@@ -69,8 +69,8 @@ public class PlayerStat {
 	public bool GreaterThan(PlayerStat stat) {
 		bool result = false;
 		result = intelligence > stat.intelligence ? true : false; 
-		result = fitness > stat.fitness ? true : false;
-		result = charm > stat.charm ? true : false; 
+		result = result && fitness > stat.fitness ? true : false;
+		result = result && charm > stat.charm ? true : false; 
 		return result;
 	}
 }
@@ -448,8 +448,8 @@ public class InGameDate {
 					}
 				}
 				else { // desember
-					// This path adds no moneyPerMonth.
 					month = Constant.MinMonth;
+					Data.CurrentSaveGameData.money += Constant.moneyPerMonth;
 
 					// The year never passes MaxYear here.
 					if(year < Constant.MaxYear) {

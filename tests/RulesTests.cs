@@ -16,6 +16,10 @@ public class RulesTests
         for (int i = 0; i < 6; i++) d.Forward();
         Assert.Equal((9, 1), (d.month, d.week));
         Assert.Equal(Constant.initialMoney - 3 * Constant.moneyDecreasePerWeek + Constant.moneyPerMonth, Data.CurrentSaveGameData.money);
+        (d.month, d.week, d.period) = (12, 4, 2);
+        d.Forward();
+        Assert.Equal((2016, 1, 1), (d.year, d.month, d.week));
+        Assert.Equal(Constant.initialMoney - 3 * Constant.moneyDecreasePerWeek + 2 * Constant.moneyPerMonth, Data.CurrentSaveGameData.money);
     }
 
     [Fact]
