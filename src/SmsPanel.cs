@@ -87,13 +87,10 @@ public class SmsPanel : MonoBehaviour
                 
                 counter ++;
             }
-            else
-            {
-                // Runs for each heroine without texts, so the notice appears whenever at least one
-                // of the three has none.
-                noMessageInfo.SetActive(true);
-            }
         }
+
+        // The notice shows only when none of the three has sent a text.
+        noMessageInfo.SetActive(counter == 0);
 
         cancelBtn.onClick.AddListener(() =>
         {

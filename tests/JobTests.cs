@@ -127,7 +127,9 @@ public class CellphoneTests
     {
         Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
         Play.Start("5");
-        Play.Do("sleepBtn", "locBtns6", "cellphoneBtn", "smsBtn", "btn");
+        Play.Do("sleepBtn", "locBtns6", "cellphoneBtn", "smsBtn");
+        Assert.False(Play.Shown("noMessageInfo"));
+        Play.Do("btn");
         Heroine sender = System.Linq.Enumerable.Single(Data.CurrentSaveGameData.heroines, h => h.sentTextIdxs.Count == 1);
         Assert.Equal(Constant.CharsName[sender.charNameIndex], Play.Text("nameLbl"));
         Assert.Equal(SmsPanel.TextMessages[sender.sentTextIdxs[0]], Play.Text("msg"));
