@@ -171,15 +171,17 @@ public class AudioManager : MonoBehaviour
     public void PlaySfx(int sfxClipIdx)
     {
         // The clip is loaded from Resources by path on every call, and the index must be within
-        // the 13 entries of _sfxPaths.
+        // the 13 entries of _sfxPaths. The source's volume is already the effects volume.
         sfxSource.PlayOneShot(
-            Resources.Load<AudioClip>(_sfxPaths[sfxClipIdx]), _volume.sfx);
+            Resources.Load<AudioClip>(_sfxPaths[sfxClipIdx]));
     }
 
     public void PlaySfxLoop(int sfxClipIdx)
     {
-        sfxLoopSource.PlayOneShot(
-            Resources.Load<AudioClip>(_sfxPaths[sfxClipIdx]), _volume.sfx);
+        sfxLoopSource.clip = Resources.Load<AudioClip>(_sfxPaths[sfxClipIdx]);
+        sfxLoopSource.volume = _volume.sfx;
+        sfxLoopSource.loop = true;
+        sfxLoopSource.Play();
     }
 
     public void SetBGMVolume(float vol)
