@@ -95,7 +95,8 @@ public class NewCharacter : MonoBehaviour
             });
         }
 
-        // Closing the interstitial also triggers the move to scene 6.
+        // Closing the interstitial also triggers the move to scene 6, unless the platform's own
+        // path below has moved on first.
         ads.interstitial.AdClosed += OnInterstitialClosed;
 
     }
@@ -209,18 +210,21 @@ public class NewCharacter : MonoBehaviour
             errorLabel.gameObject.SetActive(true);
 
             // Desktop players and editors leave at once and Android waits five seconds first; on
-            // any other platform only OnInterstitialClosed leads on.
+            // any other platform only OnInterstitialClosed leads on. The scene is left once: these
+            // paths drop the closed-ad handler, and that handler ends the Android wait.
             if (Application.platform == RuntimePlatform.WindowsPlayer 
                 || Application.platform == RuntimePlatform.OSXPlayer
                 || Application.platform == RuntimePlatform.WindowsEditor
                 || Application.platform == RuntimePlatform.OSXEditor)
             {
+                    ads.interstitial.AdClosed -= OnInterstitialClosed;
                     Helper.TransitionPixel(6);
                 
             }
             else if (Application.platform == RuntimePlatform.Android)
             {
                 yield return new WaitForSeconds(5);
+                    ads.interstitial.AdClosed -= OnInterstitialClosed;
                     Helper.TransitionPixel(6);
             }
                 
@@ -233,6 +237,7 @@ public class NewCharacter : MonoBehaviour
 
     private void OnInterstitialClosed(object sender, System.EventArgs e)
     {
+        StopAllCoroutines();
         Helper.TransitionPixel(6);
     }
 
