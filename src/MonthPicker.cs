@@ -51,12 +51,13 @@ public class MonthPicker : MonoBehaviour
 
     /// <summary>
     /// Must run after datas is filled and non-empty, since it caches the count and reads the active
-    /// entry; minus starts hidden.
+    /// entry; minus starts hidden, and plus shows only while an entry follows the active one.
     /// </summary>
     public void Init()
     {
         _totalData = datas.Count;
         label.text = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(datas[activeIndex]+1);
         minBtn.gameObject.SetActive(false);
+        plusBtn.gameObject.SetActive(activeIndex < _totalData - 1);
     }
 }

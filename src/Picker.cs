@@ -55,5 +55,6 @@ public class Picker : MonoBehaviour
         _totalData = datas.Count;
         label.text = datas[activeIndex].ToString();
         minBtn.gameObject.SetActive(false);
+        plusBtn.gameObject.SetActive(activeIndex < _totalData - 1);
     }
 }
