@@ -75,9 +75,12 @@ public class CellEditor : MonoBehaviour
 	private void subLocationClickHandler( int locId, int subLocId ){
 		gameObject.SetActive( false );
 
-		// Clears the green mark that ShowActiveLoc set, before the picker is next opened.
-		foreach( var btn in m_subLocBtns[ locId ] ){
-			btn.SetColor( Color.white );
+		// Clears the green mark that ShowActiveLoc set, under whichever location, before the
+		// picker is next opened.
+		foreach( var btns in m_subLocBtns ){
+			foreach( var btn in btns ){
+				btn.SetColor( Color.white );
+			}
 		}
 
 		Database.Instance.heroineLocationIdxs[ LevelEditor.CurrRowId ][ LevelEditor.CurrColId ][ 0 ] = locId;

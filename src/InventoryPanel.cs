@@ -18,6 +18,10 @@ public class InventoryPanel : MonoBehaviour {
         );
     }
 
+    private void OnDisable() {
+        backBtn.onClick.RemoveAllListeners();
+    }
+
     private void Start() {
         int maxLoop = Constant.shopItems.Length;
         for (int i = 0; i < maxLoop; i++) {

@@ -50,4 +50,11 @@ public class Row : MonoBehaviour{
 		}
 		eventBtn.onClick.AddListener( () =>{ StartCoroutine( LevelEditor.EventClicked( rowId ) ); } );
 	}
+
+	private void OnDisable(){
+		for( var i = 0; i < 3; ++i ){
+			colBtns[i].onClick.RemoveAllListeners();
+		}
+		eventBtn.onClick.RemoveAllListeners();
+	}
 }

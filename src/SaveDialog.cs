@@ -38,4 +38,9 @@ public class SaveDialog : MonoBehaviour
             gameObject.SetActive(false);
         });
     }
+
+    void OnDisable()
+    {
+        cancelBtn.onClick.RemoveAllListeners();
+    }
 }

@@ -37,8 +37,8 @@ public class ShopPanel : MonoBehaviour {
     }
 
     private void BuyItem(int index) {
-        // Uses a strict comparison, so when money exactly equals the total, no dialog opens.
-        if(Data.CurrentSaveGameData.money > shopListItems[index].totalPrice)
+        // Money that exactly equals the total is enough to open the dialog.
+        if(Data.CurrentSaveGameData.money >= shopListItems[index].totalPrice)
         {
             buyDialog.SetMsg(shopListItems[index], index);
             Helper.InPopUp(buyDialog.canvasGroup);
