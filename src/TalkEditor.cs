@@ -320,9 +320,7 @@ public class TalkEditor : MonoBehaviour {
             }
             // remove sprite (dikosongin) artinya
             else if (i == -1 && _currentEditedSpriteIdx < _talkData[_talkDataIdx].bodies_pos_indexes.Count) {
-                // The container at the sprite's old position is cleared before the sprite's
-                // entries are removed from all three lists.
-                spritesContainer[_talkData[_talkDataIdx].bodies_pos_indexes[_currentEditedSpriteIdx]].Reset(); // the pos index
+                // The sprite's entries are removed from all three lists.
                 _talkData[_talkDataIdx].bodies_pos_indexes.RemoveAt(_currentEditedSpriteIdx);
                 _talkData[_talkDataIdx].heads_paths_indexes.RemoveAt(_currentEditedSpriteIdx);
                 _talkData[_talkDataIdx].bodies_paths_indexes.RemoveAt(_currentEditedSpriteIdx);
@@ -333,14 +331,8 @@ public class TalkEditor : MonoBehaviour {
                     _talkData[_talkDataIdx].heads_paths_indexes = null;
                     _talkData[_talkDataIdx].bodies_paths_indexes = null;
                 }
-                // This slot's head and body buttons and the next slot's position button are turned
-                // off.
-                changeHeadBtns[_currentEditedSpriteIdx].interactable = false;
-                changeBodyBtns[_currentEditedSpriteIdx].interactable = false;
-                if (_currentEditedSpriteIdx < 2) {
-                    changeBodyPosBtns[_currentEditedSpriteIdx + 1].interactable = false;
-                }
-                // The sprites after it move up a slot, so every slot is drawn again from the line.
+                // The sprites after it move up a slot, so the containers and every slot's controls
+                // are cleared and drawn again from the line.
                 ResetDisplay();
                 Talk();
             }
