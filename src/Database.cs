@@ -96,38 +96,38 @@ public sealed class Database {
 
     public TalkData[] GetTalkDatasForEnding(int heroineIdx, int endingType) {
         DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name, bg_idx from ending where ending_type = " +
-                    (int)endingType + " and heroine_idx=" + heroineIdx + " order by idx asc");
+                    endingType + " and heroine_idx=" + heroineIdx + " order by idx asc");
         return DatatableToTalkDatas(dt);
     }
 
 	public TalkData[] GetTalkDatasForDateAppoinmentLocation(int heroineIdx, int bgIdx) {
 		DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name, bg_idx from dating_appointment_location where heroine_idx = " +
-					(int)heroineIdx + " and bg_idx = " + bgIdx + " order by idx asc");
+					heroineIdx + " and bg_idx = " + bgIdx + " order by idx asc");
 		return DatatableToTalkDatas(dt);
 	}
 
 	public TalkData[] GetTalkDatasForDateAppoinmentChat(int heroineIdx, int randomChatIdx) {
 		// Unlike the location query, the chat, ask, gift and end queries do not select bg_idx.
 		DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name from dating_appointment_chat where heroine_idx = " +
-					(int)heroineIdx + " and chat_idx = " + randomChatIdx + " order by idx asc");
+					heroineIdx + " and chat_idx = " + randomChatIdx + " order by idx asc");
 		return DatatableToTalkDatas(dt);
 	}
 
 	public TalkData[] GetTalkDatasForDateAppoinmentAsk(int heroineIdx, int randomAskIdx) {
 		DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name from dating_appointment_quiz where heroine_idx = " +
-					(int)heroineIdx + " and ask_idx = " + randomAskIdx + " order by idx asc");
+					heroineIdx + " and ask_idx = " + randomAskIdx + " order by idx asc");
 		return DatatableToTalkDatas(dt);
 	}
 
 	public TalkData[] GetTalkDatasForDateAppoinmentGiftResponse(int heroineIdx, int giftType, int priceGroup) {
 		DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name from dating_appointment_gift where heroine_idx = " +
-					(int)heroineIdx + " and gift_type = " + giftType + " and price_group = " + priceGroup + " order by idx asc");
+					heroineIdx + " and gift_type = " + giftType + " and price_group = " + priceGroup + " order by idx asc");
 		return DatatableToTalkDatas(dt);
 	}
 
 	public TalkData[] GetTalkDatasForDateAppoinmentEndDate(int heroineIdx, int endDateResult) {
 		DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name from dating_appointment_end where heroine_idx = " +
-			(int)heroineIdx + " and end_date_result = " + endDateResult + " order by idx asc");
+			heroineIdx + " and end_date_result = " + endDateResult + " order by idx asc");
 		return DatatableToTalkDatas(dt);
 	}
 
@@ -135,13 +135,13 @@ public sealed class Database {
         // The overload without a heroine reads calendar_event_general, and the overload with one
         // reads calendar_event_personal for that heroine.
         DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name, bg_idx from calendar_event_general where event_idx = " +
-                    (int)eventIdx + " order by idx asc");
+                    eventIdx + " order by idx asc");
         return DatatableToTalkDatas(dt);
     }
 
     public TalkData[] GetCalendarEventTalkDatas(int eventIdx, int heroineIdx) {
         DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, bodies_pos, bodies_paths_indexes, heads_paths_indexes, is_containing_char_name, bg_idx from calendar_event_personal where event_idx = " +
-                    (int)eventIdx + " and heroine_idx = " + heroineIdx + " order by idx asc");
+                    eventIdx + " and heroine_idx = " + heroineIdx + " order by idx asc");
         return DatatableToTalkDatas(dt);
     }
 
@@ -149,7 +149,7 @@ public sealed class Database {
         // Random.Range with int arguments excludes the upper bound, so random_idx is 0 or 1. Only
         // word, speaker_index and is_containing_char_name are selected.
         DataTable dt = _sqlite.ExecuteQuery("select word, speaker_index, is_containing_char_name from phonecall where heroine_idx = " +
-            (int)heroineIdx + " and dating_talk_type =" + datingTalkType + " and random_idx = " + Random.Range(0, 2) + " order by idx asc");
+            heroineIdx + " and dating_talk_type =" + datingTalkType + " and random_idx = " + Random.Range(0, 2) + " order by idx asc");
         return DatatableToTalkDatas(dt);
     }
 
