@@ -36,7 +36,7 @@ public class CalendarPanel : MonoBehaviour {
         SetBtnState();
 
         // Example: an in-game date of October 2016 gives (1)*12 + (10-8) = 14.
-        _calendarPassedMonth = (_calendarYear - 2015) * 12 + (_calendarMonth - 8);
+        _calendarPassedMonth = (_calendarYear - Constant.StartYear) * Constant.MaxMonth + (_calendarMonth - Constant.StartMonth);
         RenderEvent();
 
         prevBtn.onClick.AddListener(() =>
@@ -62,7 +62,7 @@ public class CalendarPanel : MonoBehaviour {
     {
         // Turning off the Button component stops it reacting to clicks, which holds the view at
         // the first page, August 2015.
-        if (_calendarMonth == 8 && _calendarYear == 2015)
+        if (_calendarMonth == Constant.StartMonth && _calendarYear == Constant.StartYear)
         {
             prevBtn.enabled = false;
         }
@@ -75,7 +75,7 @@ public class CalendarPanel : MonoBehaviour {
         }
 
         // July 2017 is the last page, and NextMonth also refuses to move past it.
-        if (_calendarMonth == 7 && _calendarYear == 2017)
+        if (_calendarMonth == Constant.EndMonth && _calendarYear == Constant.MaxYear)
         {
             nextBtn.enabled = false;
         }
@@ -153,16 +153,16 @@ public class CalendarPanel : MonoBehaviour {
     /// the month is left unchanged.
     /// </summary>
     private void NextMonth() {
-        if (_calendarMonth < 12) {
-            if (_calendarYear == 2017 && _calendarMonth == 7) {
+        if (_calendarMonth < Constant.MaxMonth) {
+            if (_calendarYear == Constant.MaxYear && _calendarMonth == Constant.EndMonth) {
             }
             else {
                 _calendarMonth++;
             }
         }
         else {
-            _calendarMonth = 1;
-            if (_calendarYear < 2017) {
+            _calendarMonth = Constant.MinMonth;
+            if (_calendarYear < Constant.MaxYear) {
                 _calendarYear++;
             }
         }
@@ -173,11 +173,11 @@ public class CalendarPanel : MonoBehaviour {
     /// from going earlier.
     /// </summary>
     private void PrevMonth() {
-        if(_calendarMonth > 1) {
+        if(_calendarMonth > Constant.MinMonth) {
             _calendarMonth--;
         }
         else {
-            _calendarMonth = 12;
+            _calendarMonth = Constant.MaxMonth;
             _calendarYear--;
         }
     }

@@ -146,7 +146,7 @@ public class DateSpot : MonoBehaviour
                         if(Database.Instance.heroineLocationIdxs[Data.CurrentSaveGameData.heroineApperanceIndex][ed.activeHeroineIdx][0] == Data.CurrentActiveLocationIdx
                             && Database.Instance.heroineLocationIdxs[Data.CurrentSaveGameData.heroineApperanceIndex][ed.activeHeroineIdx][1] == Data.CurrentSpotIndex)
                         {
-                            Data.CurrentSaveGameData.heroines[ed.activeHeroineIdx].AddAffection(250);
+                            Data.CurrentSaveGameData.heroines[ed.activeHeroineIdx].AddAffection(Constant.AffectionPerPersonalCalendarEvent);
                             Data.CurrentSaveGameData.heroineApperanceIndex+=2;
 
                             StartCoroutine(talkBox.Talk(Database.Instance.GetCalendarEventTalkDatas(Data.currEventIdx, ed.activeHeroineIdx), spritesContainer));
@@ -165,7 +165,7 @@ public class DateSpot : MonoBehaviour
                     }
                     
                     // The chosen heroine gets +250 affection before her event dialogue starts.
-                    Data.CurrentSaveGameData.heroines[eventInitiatorIdx].AddAffection(250);
+                    Data.CurrentSaveGameData.heroines[eventInitiatorIdx].AddAffection(Constant.AffectionPerPersonalCalendarEvent);
 
                     StartCoroutine(talkBox.Talk(Database.Instance.GetCalendarEventTalkDatas(Data.currEventIdx, eventInitiatorIdx), spritesContainer));
 
@@ -177,7 +177,7 @@ public class DateSpot : MonoBehaviour
                     // affection.
                     foreach (Heroine hr in Data.CurrentSaveGameData.heroines)
                     {
-                        hr.AddAffection(100);
+                        hr.AddAffection(Constant.AffectionPerGeneralCalendarEvent);
                     }
 
                     StartCoroutine(talkBox.Talk(Database.Instance.GetCalendarEventTalkDatas(Data.currEventIdx), spritesContainer));
@@ -284,8 +284,8 @@ public class DateSpot : MonoBehaviour
     {
         if(selectedHeroineIdx > -1)
         {
-            StartCoroutine(talkBox.Talk(Database.Instance.GetTalkDatasForCasualEncounter(selectedHeroineIdx, (int)Data.CurrentSaveGameData.heroines[selectedHeroineIdx].relationship, _newBgIdx,UnityEngine.Random.Range(0,3)), spritesContainer));
-            Data.CurrentSaveGameData.heroines[selectedHeroineIdx].AddAffection(50);
+            StartCoroutine(talkBox.Talk(Database.Instance.GetTalkDatasForCasualEncounter(selectedHeroineIdx, (int)Data.CurrentSaveGameData.heroines[selectedHeroineIdx].relationship, _newBgIdx,UnityEngine.Random.Range(0,Constant.CasualEncounterRandomMax)), spritesContainer));
+            Data.CurrentSaveGameData.heroines[selectedHeroineIdx].AddAffection(Constant.AffectionPerCasualEncounter);
         }
         else
         {
@@ -346,7 +346,7 @@ public class DateSpot : MonoBehaviour
                             learning.gameObject.transform.SetParent(this.gameObject.transform,false);
                             learning.Init(hud, Constant.statOnBelajar,
                                 "Learn","Teach","Learning ","Teaching ",
-                                intelligenceMoney, 100,Data.CurrentSaveGameData.playerStat.intelligence, 150);
+                                intelligenceMoney, Constant.gajiGuruLes,Data.CurrentSaveGameData.playerStat.intelligence, Constant.minIntelligenceForGuruLes);
                         }
                         else
                         {
@@ -363,7 +363,7 @@ public class DateSpot : MonoBehaviour
                             hangout.gameObject.transform.SetParent(this.gameObject.transform,false);
                             hangout.Init(hud, Constant.statOnHangout, 
                                 "Hangout","Become MC","Hanging out ","Becoming MC ",
-                                charmMoney, 250,Data.CurrentSaveGameData.playerStat.charm, 150);
+                                charmMoney, Constant.gajiMc,Data.CurrentSaveGameData.playerStat.charm, Constant.minCharmForMc);
                         }
                         else
                         {
@@ -379,7 +379,7 @@ public class DateSpot : MonoBehaviour
                             LevelingStatBox exe = Instantiate(levellingStatBox, Vector3.zero, Quaternion.identity) as LevelingStatBox;
                             exe.gameObject.transform.SetParent(this.gameObject.transform,false);
                             exe.Init(hud, Constant.statOnOlahraga, "Excercise","Coach","Excercising ","Coaching ",
-                                exeMoney, 150,Data.CurrentSaveGameData.playerStat.fitness, 150);
+                                exeMoney, Constant.gajiPelatih,Data.CurrentSaveGameData.playerStat.fitness, Constant.minFitnessForPelatih);
                         }
                         else
                         {

@@ -241,7 +241,7 @@ public class DatingAppoinment : MonoBehaviour {
         // time, before the talk runs.
         chatBtn.interactable = false;
         HideDateMenu().setOnComplete(OnHidMenuAfterChatClicked);
-        _endDate.dateAffection += 15;
+        _endDate.dateAffection += Constant.DateAffectionChat;
     }
 
     void OnHidMenuAfterChatClicked() {

@@ -49,19 +49,19 @@ public class EndDate {
 
     public HeroineMenuAvatar.FaceExpression GetFaceExpressionFromDateAffection() {
         // Faces use 25-point bands: 1 to 25 Sad, 26 to 50 Normal, 51 to 75 Happy, 76 to 100 Blush.
-        if (0 < dateAffection && dateAffection <= 25) {
+        if (Constant.DateAffectionFaceExprSadMin < dateAffection && dateAffection <= Constant.DateAffectionFaceExprSadMax) {
             return HeroineMenuAvatar.FaceExpression.Sad;
         }
 
-        if (25 < dateAffection && dateAffection <= 50) {
+        if (Constant.DateAffectionFaceExprNormalMin < dateAffection && dateAffection <= Constant.DateAffectionFaceExprNormalMax) {
             return HeroineMenuAvatar.FaceExpression.Normal;
         }
 
-        if (50 < dateAffection && dateAffection <= 75) {
+        if (Constant.DateAffectionFaceExprHappyMin < dateAffection && dateAffection <= Constant.DateAffectionFaceExprHappyMax) {
             return HeroineMenuAvatar.FaceExpression.Happy;
         }
 
-        if (75 < dateAffection && dateAffection <= 100) {
+        if (Constant.DateAffectionFaceExprBlushMin < dateAffection && dateAffection <= Constant.DateAffectionFaceExprBlushMax) {
             return HeroineMenuAvatar.FaceExpression.Blush;
         }
 

@@ -472,13 +472,13 @@ public class InGameDate {
         int _month = month;
         int _week = week + 1;
         
-        if (_week > 4) {
-            _week = 1;
+        if (_week > Constant.MaxWeek) {
+            _week = Constant.MinWeek;
             _month = month + 1;
-            if (_month > 12) {
-                _month = 1;
+            if (_month > Constant.MaxMonth) {
+                _month = Constant.MinMonth;
                 _year = year + 1;
-                if (_year > 2017)
+                if (_year > Constant.MaxYear)
                     return null;
             }
         }

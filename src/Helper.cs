@@ -100,7 +100,7 @@ using UnityEngine;
 
         // The response is 2 only when the top affection lies between 8001 and 10000 and that
         // heroine's relationship value is at least 3; otherwise it is 1.
-        if(8000 < intAffection && intAffection < 10001 && (int)Data.CurrentSaveGameData.heroines[heroineIdx].relationship >= 3)
+        if(Constant.GoodEndingMinAffection < intAffection && intAffection < Constant.GoodEndingMaxAffection && Data.CurrentSaveGameData.heroines[heroineIdx].relationship >= HeroineRelationship.Girlfriend)
         {
             output[1] = 2;
         }

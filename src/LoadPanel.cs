@@ -27,7 +27,7 @@ public class LoadPanel : MonoBehaviour {
     public GoogleMobileAdsDemoScript ads;
     public CanvasGroup loader;
 
-    private List<SaveLoadItem> _loadSlots = new List<SaveLoadItem>(30);
+    private List<SaveLoadItem> _loadSlots = new List<SaveLoadItem>(Constant.TotalSaveSlot);
 
     private void Start()
     {
@@ -41,7 +41,7 @@ public class LoadPanel : MonoBehaviour {
             LocalData.saveGameDatas = (Dictionary<int, SaveGameData>)obj;
         }
 
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < Constant.TotalSaveSlot; i++)
         {
             _loadSlots.Add(Instantiate(loadItemPrefab));
             _loadSlots[i].transform.SetParent(loadListParent, false);
@@ -96,7 +96,7 @@ public class LoadPanel : MonoBehaviour {
         });
 
         // The content is sized for all 30 slots whether filled or not: 30 × 170 = 5100.
-        loadListRectTrans.sizeDelta = new Vector2(450f, 30 * itemHeight);
+        loadListRectTrans.sizeDelta = new Vector2(450f, Constant.TotalSaveSlot * itemHeight);
         
     }
 

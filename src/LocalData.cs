@@ -7,5 +7,5 @@ using System.Collections.Generic;
 [Serializable]
 public class LocalData
 {
-    public static Dictionary<int, SaveGameData> saveGameDatas = new Dictionary<int, SaveGameData>(30);
+    public static Dictionary<int, SaveGameData> saveGameDatas = new Dictionary<int, SaveGameData>(Constant.TotalSaveSlot);
 }

@@ -92,7 +92,7 @@ public class Room : MonoBehaviour
         else
         {
             // A new day gives 2 energy, or 1 when money is below 1.
-            Data.CurrentSaveGameData.energy = 2;
+            Data.CurrentSaveGameData.energy = Constant.MaxEnergy;
             //Reduce Energy if player has no money left.
             if (Data.CurrentSaveGameData.money < 1)
             {
