@@ -340,7 +340,7 @@ public class DateSpot : MonoBehaviour
                         int intelligenceMoney = UnityEngine.Random.Range(Constant.moneyForBelajar.min, Constant.moneyForBelajar.max);
                         if(Data.CurrentSaveGameData.money > intelligenceMoney)
                         {
-                            LevelingStatBox learning = Instantiate(levellingStatBox, Vector3.zero, Quaternion.identity) as LevelingStatBox;
+                            LevelingStatBox learning = Instantiate(levellingStatBox, Vector3.zero, Quaternion.identity);
                             // Passing false to SetParent keeps the prefab's local layout instead
                             // of preserving its world position.
                             learning.gameObject.transform.SetParent(this.gameObject.transform,false);
@@ -359,7 +359,7 @@ public class DateSpot : MonoBehaviour
                         int charmMoney = UnityEngine.Random.Range(Constant.moneyForHangout.min, Constant.moneyForHangout.max);
                         if(Data.CurrentSaveGameData.money > charmMoney)
                         {
-                            LevelingStatBox hangout = Instantiate(levellingStatBox, Vector3.zero, Quaternion.identity) as LevelingStatBox;
+                            LevelingStatBox hangout = Instantiate(levellingStatBox, Vector3.zero, Quaternion.identity);
                             hangout.gameObject.transform.SetParent(this.gameObject.transform,false);
                             hangout.Init(hud, Constant.statOnHangout, 
                                 "Hangout","Become MC","Hanging out ","Becoming MC ",
@@ -376,7 +376,7 @@ public class DateSpot : MonoBehaviour
                         int exeMoney = UnityEngine.Random.Range(Constant.moneyForOlahraga.min, Constant.moneyForOlahraga.max);
                         if(Data.CurrentSaveGameData.money > exeMoney)
                         {
-                            LevelingStatBox exe = Instantiate(levellingStatBox, Vector3.zero, Quaternion.identity) as LevelingStatBox;
+                            LevelingStatBox exe = Instantiate(levellingStatBox, Vector3.zero, Quaternion.identity);
                             exe.gameObject.transform.SetParent(this.gameObject.transform,false);
                             exe.Init(hud, Constant.statOnOlahraga, "Excercise","Coach","Excercising ","Coaching ",
                                 exeMoney, Constant.gajiPelatih,Data.CurrentSaveGameData.playerStat.fitness, Constant.minFitnessForPelatih);

@@ -99,7 +99,7 @@ public class LevelEditor : MonoBehaviour{
     void AddRow( List<List<int>> locationsIndex ){
         // Rows are stacked 20 pixels apart going down, and the table height grows by 20 for each
         // row.
-        Row     newRow  = (Row)Instantiate( row, new	Vector3( -290F, -20 * m_TotalRow ), Quaternion.identity );
+        Row     newRow  = Instantiate( row, new	Vector3( -290F, -20 * m_TotalRow ), Quaternion.identity );
         newRow.gameObject.transform.SetParent( table.transform, false );
         newRow.Init( locationsIndex, m_TotalRow );
         // rowId is set after Init has run; Init gets the index from its parameter instead.

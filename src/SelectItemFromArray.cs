@@ -31,7 +31,7 @@ public class SelectItemFromArray : MonoBehaviour{
         // 150.
         containerRectTrans.sizeDelta    = new Vector2( 303F, 30 * arr.Length );
         for( int i = 0; i < arr.Length; ++i ){
-            btns.Add( (ItemBtn)Instantiate( btn, new Vector3( 10, -( 30 * i ), 0F ), Quaternion.identity ) );
+            btns.Add( Instantiate( btn, new Vector3( 10, -( 30 * i ), 0F ), Quaternion.identity ) );
             btns[i].gameObject.transform.SetParent( parentTrans, false );
             btns[i].label.text = arr[i];
             int     j   = i;

@@ -49,7 +49,7 @@ public class SmsPanel : MonoBehaviour
 
             if (sentTextIdxs.Count > 0)
             {
-                _smsViewBtns.Add((SmsContactItemBtn) Instantiate(
+                _smsViewBtns.Add(Instantiate(
                     Resources.Load<SmsContactItemBtn>("prefab/smsContactItemBtn"),
                     new Vector2(0, -(counter*167)),
                     Quaternion.identity));
