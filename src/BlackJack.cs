@@ -232,9 +232,9 @@ public class BlackJack : MonoBehaviour
     private void AddOneCardTo(List<KeyValuePair<string, int>> decks) {
         // Integer Random.Range excludes the upper bound, so any index can be picked. Removing the
         // card keeps it from being drawn again while it sits in a hand.
-        int rdmStartIdx = Random.Range(0, _cards.Count);
-        decks.Add(_cards[rdmStartIdx]);
-        _cards.RemoveAt(rdmStartIdx);
+        int rdmIdx = Random.Range(0, _cards.Count);
+        decks.Add(_cards[rdmIdx]);
+        _cards.RemoveAt(rdmIdx);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class PageMarker : MonoBehaviour
             }
         }
 
-        Sprite piName = Resources.Load<Sprite>("ui/gallery/gallery_mark_on");
-        markers[pageIndex].sprite = piName;
+        Sprite on = Resources.Load<Sprite>("ui/gallery/gallery_mark_on");
+        markers[pageIndex].sprite = on;
     }
 }
