@@ -50,7 +50,7 @@ public class ConfirmPanel : MonoBehaviour {
     }
 
     void ClickYesBtn() {
-        AudioManager.instance.PlaySfx(1);
+        AudioManager.instance.PlaySfx(AudioManager.SFXOk);
         // The callback waits for the pop-out tween, so the next step starts after the popup is
         // gone.
         Helper.OutPopUp(canvGrp).setOnComplete(OnYesClickedAnimationCompleted);
@@ -65,7 +65,7 @@ public class ConfirmPanel : MonoBehaviour {
     }
 
     void ClickNoBtn() {
-        AudioManager.instance.PlaySfx(0);
+        AudioManager.instance.PlaySfx(AudioManager.SFXCancel);
         HideConfirm();
     }
 }

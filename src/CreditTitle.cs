@@ -9,7 +9,7 @@ public class CreditTitle : MonoBehaviour {
 
     private void Start() {
         backBtn.onClick.AddListener(() => {
-            AudioManager.instance.PlaySfx(0);
+            AudioManager.instance.PlaySfx(AudioManager.SFXCancel);
             Helper.OutPopUp(GetComponent<CanvasGroup>());
         });
     }

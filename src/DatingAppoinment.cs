@@ -235,7 +235,7 @@ public class DatingAppoinment : MonoBehaviour {
     }
 
     void ClickChatBtn() {
-        AudioManager.instance.PlaySfx(12);
+        AudioManager.instance.PlaySfx(AudioManager.SFXBtnTremolo);
         _datingState = DatingState.Chat;
         // Disabling the button limits chat to once per date; the 15 points are added at click
         // time, before the talk runs.
@@ -251,7 +251,7 @@ public class DatingAppoinment : MonoBehaviour {
     }
 
     void ClickAskBtn() {
-        AudioManager.instance.PlaySfx(12);
+        AudioManager.instance.PlaySfx(AudioManager.SFXBtnTremolo);
         _datingState = DatingState.Ask;
         askBtn.interactable = false;
         HideDateMenu().setOnComplete(OnHidMenuAfterAskClicked);
@@ -264,7 +264,7 @@ public class DatingAppoinment : MonoBehaviour {
     }
 
     void ClickGiftBtn() {
-        AudioManager.instance.PlaySfx(12);
+        AudioManager.instance.PlaySfx(AudioManager.SFXBtnTremolo);
         // The button is disabled even when there is nothing to give, so an empty inventory still
         // uses up the gift action.
         giftBtn.interactable = false;
@@ -286,7 +286,7 @@ public class DatingAppoinment : MonoBehaviour {
     }
 
     void ClickEndDateBtn() {
-        AudioManager.instance.PlaySfx(12);
+        AudioManager.instance.PlaySfx(AudioManager.SFXBtnTremolo);
         _datingState = DatingState.EndDate;
         endDateBtn.interactable = false;
         HideDateMenu().setOnComplete(OnHidMenuAfterEndDateClicked);

@@ -30,7 +30,7 @@ public class Gallery : MonoBehaviour, IEndDragHandler, IBeginDragHandler
     {
         backBtn.onClick.AddListener(()=> 
         {
-            AudioManager.instance.PlaySfx(0);
+            AudioManager.instance.PlaySfx(AudioManager.SFXCancel);
             Helper.OutPopUp(GetComponent<CanvasGroup>());
         });
 

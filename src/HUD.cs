@@ -66,7 +66,7 @@ public class HUD : MonoBehaviour {
             moneyNotif.text = "+ Rp " + money + "K";
             moneyNotifRectTrans.anchoredPosition = _moneyPosBottom;
             moneyNotif.gameObject.SetActive(true);
-            AudioManager.instance.PlaySfx(9);
+            AudioManager.instance.PlaySfx(AudioManager.SFXAdd);
             // Gains slide the notice up from the lower spot, and losses slide it down from the
             // upper one.
             LeanTween.move(moneyNotifRectTrans, _moneyPosTop, 1f).setEase(LeanTweenType.easeOutQuint).setOnComplete(FadeOutMoney);
@@ -78,7 +78,7 @@ public class HUD : MonoBehaviour {
             moneyNotif.text = "- Rp " + money + "K";
             moneyNotifRectTrans.anchoredPosition = _moneyPosTop;
             moneyNotif.gameObject.SetActive(true);
-            AudioManager.instance.PlaySfx(10);
+            AudioManager.instance.PlaySfx(AudioManager.SFXDecrease);
             LeanTween.move(moneyNotifRectTrans, _moneyPosBottom, 1f).setEase(LeanTweenType.easeOutQuint).setOnComplete(FadeOutMoney);
         }
     }

@@ -91,7 +91,7 @@ public class LoadPanel : MonoBehaviour {
 
         backBtn.onClick.AddListener(()=> 
         {
-            AudioManager.instance.PlaySfx(0);
+            AudioManager.instance.PlaySfx(AudioManager.SFXCancel);
             Helper.OutPopUp(gameObject.GetComponent<CanvasGroup>());
         });
 
@@ -111,7 +111,7 @@ public class LoadPanel : MonoBehaviour {
         // Slots without data are ignored even if clicked.
         if (LocalData.saveGameDatas.ContainsKey(itemIndex))
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Data.CurrentSaveGameData = LocalData.saveGameDatas[itemIndex];
             Constant.CharsName[4] = Data.CurrentSaveGameData.character.name.Split(' ')[0];
 
@@ -129,7 +129,7 @@ public class LoadPanel : MonoBehaviour {
         }
         else if (saveDialog != null)
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             saveDialog.slot = itemIndex;
             saveDialog.onSaved = () => updateItemLabel(itemIndex);
             saveDialog.gameObject.SetActive(true);

@@ -29,20 +29,20 @@ public class Map : MonoBehaviour
             var locI = i;
             locBtns[i].onClick.AddListener(delegate ()
             {
-                AudioManager.instance.PlaySfx(1);
+                AudioManager.instance.PlaySfx(AudioManager.SFXOk);
                 ClickBtn(locI);
             });
         }
 
         menu.onClick.AddListener(delegate ()
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(menuPanel.GetComponent<CanvasGroup>());
         });
 
         status.onClick.AddListener(delegate ()
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             playerStat.Init();
         });
 
@@ -98,7 +98,7 @@ public class Map : MonoBehaviour
 
     void OnTransitionComplete()
     {
-        AudioManager.instance.PlayBGM(7);
+        AudioManager.instance.PlayBGM(AudioManager.BGMMap);
     }
     void OnEnable()
     {

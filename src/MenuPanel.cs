@@ -20,25 +20,25 @@ public class MenuPanel : MonoBehaviour
         {
             // Sound 0 goes with closing, while sound 1 goes with the actions that open or leave
             // something.
-            AudioManager.instance.PlaySfx(0);
+            AudioManager.instance.PlaySfx(AudioManager.SFXCancel);
             Helper.OutPopUp(gameObject.GetComponent<CanvasGroup>());
         });
 
         title.onClick.AddListener(delegate ()
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.TransitionPixel(0);
         });
 
         settings.onClick.AddListener(delegate ()
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(optionPanel.gameObject.GetComponent<CanvasGroup>());
         });
 
         load.onClick.AddListener(delegate ()
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(loadPanel);
         });
     }

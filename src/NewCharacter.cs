@@ -55,7 +55,7 @@ public class NewCharacter : MonoBehaviour
         okBtn.onClick.AddListener(ClickOkBtn);
         backBtn.onClick.AddListener(delegate ()
         {
-            AudioManager.instance.PlaySfx(0);
+            AudioManager.instance.PlaySfx(AudioManager.SFXCancel);
             switch (_inputType)
             {
                 // On the first step back closes the whole popup; on later steps it slides one step
@@ -109,7 +109,7 @@ public class NewCharacter : MonoBehaviour
 
     private IEnumerator ClickOkCoroutine()
     {
-        AudioManager.instance.PlaySfx(1);
+        AudioManager.instance.PlaySfx(AudioManager.SFXOk);
         switch (_inputType)
         {
             case InputType.Name:

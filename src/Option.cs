@@ -18,7 +18,7 @@ public class Option : MonoBehaviour {
         backBtn.onClick.AddListener(()=>
         {
             AudioManager.instance.SaveVolumeSetting();
-            AudioManager.instance.PlaySfx(0);
+            AudioManager.instance.PlaySfx(AudioManager.SFXCancel);
             Helper.OutPopUp(gameObject.GetComponent<CanvasGroup>());
         });
 
@@ -34,7 +34,7 @@ public class Option : MonoBehaviour {
 
         creditBtn.onClick.AddListener(()=> 
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(credit);
         });
 

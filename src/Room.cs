@@ -160,7 +160,7 @@ public class Room : MonoBehaviour
 
     void OnTransitionComplete()
     {
-        AudioManager.instance.PlayBGM(4);
+        AudioManager.instance.PlayBGM(AudioManager.BGMKamar);
     }
     void OnEnable()
     {

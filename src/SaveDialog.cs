@@ -19,7 +19,7 @@ public class SaveDialog : MonoBehaviour
     {
         saveBtn.onClick.AddListener(delegate ()
         {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Data.CurrentSaveGameData.SetForSave(DateTime.Now, input.text);
             LocalData.saveGameDatas[slot] = Data.CurrentSaveGameData;
             GlobalHelper.Instance.SaveData(LocalData.saveGameDatas, Data.SaveGameDataPath);

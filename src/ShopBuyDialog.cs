@@ -39,7 +39,7 @@ public class ShopBuyDialog : MonoBehaviour {
                 // Deactivating here triggers OnDisable, which clears both button listeners until
                 // the next enable.
                 gameObject.SetActive(false);
-                AudioManager.instance.PlaySfx(11);
+                AudioManager.instance.PlaySfx(AudioManager.SFXOLShop);
             });
         });
     }

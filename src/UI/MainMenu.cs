@@ -54,26 +54,26 @@ namespace UI
         }
 
         private void OnHeroineColorFadeComplete() {
-            AudioManager.instance.PlayBGM(5);
+            AudioManager.instance.PlayBGM(AudioManager.BGMMenu);
         }
 
         private void ClickNew() {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(newPanel.canvGrp);
         }
 
         private void ClickLoad() {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(loadPnl);
         }
 
         private void ClickGallery() {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(galleryPnl);
         }
          
         private void ClickOption() {
-            AudioManager.instance.PlaySfx(1);
+            AudioManager.instance.PlaySfx(AudioManager.SFXOk);
             Helper.InPopUp(optionPnl.gameObject.GetComponent<CanvasGroup>());
         }
 
