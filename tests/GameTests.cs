@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class NewGameTests
 {
     [Fact]
     public void NewGameRefusesABadNameThenPlaysTheProlog()
