@@ -116,7 +116,7 @@ public class SaveGameData {
 	/// <summary>
 	/// A new game starts in week 1 of month 8 of 2015, on a weekday.
 	/// </summary>
-	public InGameDate inGameDate = new InGameDate(Constant.StartYear, Constant.StartMonth, 1, 1);
+	public InGameDate inGameDate = new InGameDate(Constant.StartYear, Constant.StartMonth, Constant.MinWeek, Constant.MinPeriod);
 	public int energy = Constant.MaxEnergy;
 	public PlayerStat playerStat = new PlayerStat(0, 0, 0);
 	public int money = Constant.initialMoney;
@@ -139,14 +139,14 @@ public class SaveGameData {
 			0,
 			new int[] { BGMallCinema, BGMallCafe, BGMonasTower },
 			new int[] { BGMallBookstore, BGMallFastfood, BGMonasGarden },
-			new int[] { BGWarteg, BGOldTown, 1 },
+			new int[] { BGWarteg, BGOldTown, BGStadium },
 			new PlayerStat[] { new PlayerStat(0,0,100), new PlayerStat(0, 0, 150), new PlayerStat(0, 0, 200) },
 			new int[] {3, 4, 5}
 		);
 
 		heroines[1] = new Heroine(
 			1,
-			new int[] { 0, 1, BGMallFastfood },
+			new int[] { BGWarteg, BGStadium, BGMallFastfood },
 			new int[] { BGMallCinema, BGMonasTower, BGOldTown },
 			new int[] { BGMallBookstore, BGMallCafe, BGMonasGarden },
 			new PlayerStat[] { new PlayerStat(0, 100, 0), new PlayerStat(0, 150, 0), new PlayerStat(0, 200, 0) },
@@ -156,8 +156,8 @@ public class SaveGameData {
 		heroines[2] = new Heroine(
 			2,
 			new int[] { BGMonasGarden, BGMallBookstore, BGOldTown },
-			new int[] { BGMallCafe, BGMonasTower, 0 },
-			new int[] { 1, BGMallFastfood, BGMallCinema },
+			new int[] { BGMallCafe, BGMonasTower, BGWarteg },
+			new int[] { BGStadium, BGMallFastfood, BGMallCinema },
 			new PlayerStat[] { new PlayerStat(100, 0, 0), new PlayerStat(150, 0, 0), new PlayerStat(200, 0, 0) },
 			new int[] { 1, 6, 7 }
 		);
@@ -495,7 +495,7 @@ public class InGameDate {
 	public string GetStringVersion () {
 		// Month 8, for example, prints as "2015, Aug, Week:1, Weekday". NotSet takes enum value 0,
 		// so month numbers 1 to 12 cast straight to their names.
-		string _period = (period == 1) ? "Weekday" : "Weekend";
+		string _period = (period == Constant.MinPeriod) ? "Weekday" : "Weekend";
 		return year + ", " + ((Month)month).ToString().Substring(0, 3) + ", Week:" + week + ", " + _period;
 	}
 
