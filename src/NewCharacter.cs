@@ -115,7 +115,7 @@ public class NewCharacter : MonoBehaviour
             case InputType.Name:
                 // Lowercased so the bad-word check matches list entries exactly; the saved name
                 // keeps its original case from nameInput.
-                inputName = nameInput.text.Trim().ToLower().ToString();
+                inputName = nameInput.text.Trim().ToLower();
                 bool isNameValid = true;
                 if (inputName.Length < 2)
                 {
