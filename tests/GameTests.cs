@@ -30,7 +30,7 @@ public class DayLoopTests
     [Fact]
     public void MapSpotEncounterMonologEnergyAndSleep()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("1");
         Play.Do("locBtns0", "Kelas");
         Assert.Equal("Shanti", Play.Text("speakerName"));
@@ -48,7 +48,7 @@ public class DayLoopTests
     [Fact]
     public void TwoHeroinesAtOneSpotLetThePlayerChoose()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         List<int> natalia = Database.Instance.heroineLocationIdxs[0][1];
         Database.Instance.heroineLocationIdxs[0][1] = new List<int> { 0, 0 };
         try
@@ -68,7 +68,7 @@ public class DateTests
     [Fact]
     public void AskByPhoneThenChatAskGiftAndEndTheDate()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Heroine shanti = Data.CurrentSaveGameData.heroines[0];
         shanti.relationship = HeroineRelationship.Crush;
         shanti.affection = 3000;
@@ -106,7 +106,7 @@ public class DateTests
     [Fact]
     public void GiftWithNothingOwnedShowsAnEmptyRowAndTheNoItemNotice()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Data.CurrentSaveGameData.datingAppointmentData = new DatingAppointmentData(1, Data.CurrentSaveGameData.inGameDate);
         Play.Start("9");
         Helper.TransitionPixel(-1);
@@ -125,7 +125,7 @@ public class CellphoneTests
     [Fact]
     public void ANewDaysTextIsReadInThePhone()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("5");
         Play.Do("sleepBtn", "locBtns6", "cellphoneBtn", "smsBtn");
         Assert.False(Play.Shown("noMessageInfo"));
@@ -141,7 +141,7 @@ public class ShopTests
     [Fact]
     public void BuyTwoItemsRefuseOneTooDearAndSeeThemInTheInventory()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("5");
         Play.Do("komputerBtn", "plusBtn#2", "plusBtn#2", "buyBtn#2", "buyBtn#9", "noBtn", "buyBtn#0", "buyBtn#9", "noBtn");
         Assert.Equal("Rp 360K", Play.Text("moneyLbl"));
@@ -162,7 +162,7 @@ public class StatsTests
     [Fact]
     public void PractiseThenPerformOnlyWithEnoughCharmAndSeeTheBars()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("5");
         Play.Do("statusBtn");
         Assert.Equal(0, Host.Find("charmBar").GetComponent<ProgressBar>().fill.fillAmount);
@@ -186,7 +186,7 @@ public class StatsTests
     [Fact]
     public void StatsWindowStopsAtANonNumberAndTheTimeMachineJumps()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("1");
         Play.Do("statsBtn", "money=700", "playerIntl=lots");
         Assert.Throws<System.FormatException>(() => Host.Click("setStatBtn"));
@@ -205,7 +205,7 @@ public class SaveLoadTests
     [Fact]
     public void AGameSavedInOneRunLoadsInTheNext()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("1");
         Play.Do("statsBtn", "money=777", "setStatBtn", "closeBtn", "menu", "load", "btn#3", "input=Before the exam", "saveBtn");
         Play.Do("back", "statsBtn", "money=555", "setStatBtn", "closeBtn", "menu", "load", "btn#4", "input=After", "saveBtn");
@@ -236,7 +236,7 @@ public class SaveLoadTests
     [Fact]
     public void SavingInAGameKeepsTheGameBeingPlayedNotTheAutosave()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("5");
         Play.Do("sleepBtn", "locBtns0", "Kelas");
         Play.Talk();
@@ -297,7 +297,7 @@ public class MinigameTests
     [Fact]
     public void SameGameClearedInTimeGivesAPrizeKeptInTheRoomAndOneGameADay()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("5");
         Play.Do("cellphoneBtn", "gameBtn", "sameGameBtn", "startBtn");
         foreach (var pair in System.Linq.Enumerable.GroupBy(Object.FindObjectOfType<SameGame>().items, t => t.index))
@@ -359,7 +359,7 @@ public class OptionsGalleryEndingTests
     [Fact]
     public void AnAffectionEventUnlocksItsPictureInTheGallery()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("1");
         Play.Do("statsBtn", "shantiAffection=990", "playerCharm=200", "setStatBtn", "closeBtn", "locBtns0", "Kelas");
         Play.Talk();
@@ -383,7 +383,7 @@ public class OptionsGalleryEndingTests
     [Fact]
     public void ADeclinedEndingGoesThroughTheCreditsBackToTheTitle()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Play.Start("timemachine");
         Play.Do("yearBtns2", "monthBtns6", "weekBtns3", "weektypeBtns1", "go", "sleepBtn");
         Assert.Equal("There is something I want to ask you.", Play.Text("textComp"));
@@ -397,7 +397,7 @@ public class OptionsGalleryEndingTests
     [Fact]
     public void AnAcceptedEndingShowsItsPictureThenTheEpilog()
     {
-        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+        Play.NewSave();
         Data.CurrentSaveGameData.heroines[1].affection = 9000;
         Data.CurrentSaveGameData.heroines[1].relationship = HeroineRelationship.Girlfriend;
         Play.Start("timemachine");

@@ -25,6 +25,12 @@ public static class Play
         Host.Start(scene);
     }
 
+    /// <summary>Makes a new player's save the current one, as a new game in progress.</summary>
+    public static void NewSave()
+    {
+        Data.CurrentSaveGameData = new SaveGameData(new Character("Rina", new System.DateTime(2000, 1, 1), 0));
+    }
+
     /// <summary>Points the game at a fresh copy of its streaming assets, which the editors write.</summary>
     public static void CopyStreamingAssets()
     {
